@@ -1,0 +1,8 @@
+using GlobaleDefinitionen;
+namespace ElvoNex.Implementationen.WebService
+{
+    public interface IBteDownloadAufbereiter
+    {
+        FehlerObjekt Download(ServerParameter parameter);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace ElvoNex.Implementationen.WebService
+{
+    public interface ICsvDateiEinleser
+    {
+        IList<CsvPripZeile> LiesAus(string dateiname);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.WebService
+{
+	public interface IEdiImportierer
+	{
+		string ImportiereAlleOffenenEdifactDateien(ServerParameter parameter);
+	}
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.WebService
+{
+	public interface IGroessengangAktualisierer
+	{
+		void Aktualisiere(ServerParameter parameter, WsKatalogArtikelstamm wsKatalogArtikelstamm);
+	}
+}

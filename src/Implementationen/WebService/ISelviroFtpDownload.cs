@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.WebService
+{
+	public interface ISelviroFtpDownload
+	{
+		FehlerObjekt Download(ServerParameter parameter);
+	}
+}

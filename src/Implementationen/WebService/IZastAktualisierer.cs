@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.WebService
+{
+	public interface IZastAktualisierer
+	{
+		FehlerObjekt AktualisiereZast(ServerParameter parameter);
+	}
+}

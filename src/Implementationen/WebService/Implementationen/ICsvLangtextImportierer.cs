@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.WebService.Implementationen
+{
+	public interface ICsvLangtextImportierer
+	{
+		FehlerObjekt Importiere(ServerParameter serverparameter);
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Linq;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Implementationen.WebService
+{
+    public class PosRefErmittlerFedasOhneSlashOhneMinus : PosRefErmittlerBasis
+    {
+        protected override Frgg _ErmittleGroesseFuer(string groesse)
+        {
+            // Removes slashes from the input and minus signs from the catalog side, so "36/38"
+            // matches "36-38".
+            string groesseOhneMinus = groesse.Replace("/", "");
+            return _Groessen.FirstOrDefault(frgg => string.Equals(groesseOhneMinus, frgg.frgg_druckgroesse.Replace("-", ""), StringComparison.CurrentCultureIgnoreCase));
+        }
+    }
+}

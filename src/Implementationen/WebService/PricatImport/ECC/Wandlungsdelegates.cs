@@ -1,0 +1,8 @@
+namespace ElvoNex.Implementationen.WebService.PricatImport.ECC
+{
+	/// <summary>
+	/// Parameterless callback that converts and saves one segment kind using state held by the
+	/// caller.
+	/// </summary>
+	public delegate void PiaWandlerSpeicherer();
+}
