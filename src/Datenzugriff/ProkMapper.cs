@@ -180,7 +180,7 @@ namespace ElvoNex.Datenzugriff
             daten.prok_key_kund = _ErmittleWert<int?>(datensatz, "prok_key_kund");
             daten.prok_kataloggruppe = _ErmittleWert<string>(datensatz, "prok_kataloggruppe");
             // Marks a freshly read record as unchanged from the database.
-            daten.Status = GlobaleDefinitionen.ElementStatus.WieGeladen;
+            daten.Status = global::GlobaleDefinitionen.ElementStatus.WieGeladen;
             return daten;
         }
 

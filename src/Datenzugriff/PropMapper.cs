@@ -5,8 +5,8 @@ namespace ElvoNex.Datenzugriff
 	using System.Collections.ObjectModel;
 	using System.Data;
 
-	using GlobaleDefinitionen;
-	using GlobaleDefinitionen.Extensions;
+	using global::GlobaleDefinitionen;
+	using global::GlobaleDefinitionen.Extensions;
 	using ElvoNex.Datenzugriff;
     using System.Linq;
 

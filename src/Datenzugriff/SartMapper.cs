@@ -1,9 +1,9 @@
 namespace ElvoNex.Datenzugriff
 {
     using System.Data;
-    using GlobaleDefinitionen;
-    using GlobaleDefinitionen.WebService.Datenzugriff;
-    using GlobaleDefinitionen.WebService.Interfaces;
+    using global::GlobaleDefinitionen;
+    using global::GlobaleDefinitionen.WebService.Datenzugriff;
+    using global::GlobaleDefinitionen.WebService.Interfaces;
 
     /// <summary>
     /// Datenzugriff für die Sart-Tabelle

@@ -3,7 +3,7 @@ namespace ElvoNex.Datenzugriff
     using System;
     using System.Data;
     using System.IO;
-    using GlobaleDefinitionen;
+    using global::GlobaleDefinitionen;
 
     /// <summary>
     /// Klasse zur Prüfung von Tabellen-Größen.

@@ -3,10 +3,10 @@ namespace ElvoNex.Datenzugriff
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.Data;
-    using GlobaleDefinitionen;
-    using GlobaleDefinitionen.Extensions;
-    using GlobaleDefinitionen.WebService.Datenzugriff;
-    using GlobaleDefinitionen.WebService.Interfaces;
+    using global::GlobaleDefinitionen;
+    using global::GlobaleDefinitionen.Extensions;
+    using global::GlobaleDefinitionen.WebService.Datenzugriff;
+    using global::GlobaleDefinitionen.WebService.Interfaces;
 
     /// <summary>
     /// Datenzugriff für die Wagr-Tabelle

@@ -5,7 +5,7 @@ namespace ElvoNex.Datenzugriff
     /// <summary>
     /// <para>Mapper für das Datenbankobjekt Wftp</para>
     /// </summary>
-    public class WftpMapper : DatenMapper<GlobaleDefinitionen.Wftp>, IWftpMapper
+    public class WftpMapper : DatenMapper<global::GlobaleDefinitionen.Wftp>, IWftpMapper
     {
         #region implementierte Methoden
         /// <summary>
@@ -73,7 +73,7 @@ VALUES (@WftpId, @WftpBezeichnung, @WftpServer, @WftpPfad,
         /// No key check is made here, so an element with wftp_id 0 reaches the statements
         /// unchanged.
         /// </summary>
-        protected override void _PruefeSchluesselFelder(GlobaleDefinitionen.Wftp element)
+        protected override void _PruefeSchluesselFelder(global::GlobaleDefinitionen.Wftp element)
         {
         }
 
@@ -81,9 +81,9 @@ VALUES (@WftpId, @WftpBezeichnung, @WftpServer, @WftpPfad,
         /// Each column is read by name; a column missing from the result set or renamed in the
         /// table breaks the mapping for every row.
         /// </summary>
-        public override GlobaleDefinitionen.Wftp ErzeugeDatenObjektAus(IDataRecord datensatz)
+        public override global::GlobaleDefinitionen.Wftp ErzeugeDatenObjektAus(IDataRecord datensatz)
         {
-            GlobaleDefinitionen.Wftp zuLeffernde = new GlobaleDefinitionen.Wftp()
+            global::GlobaleDefinitionen.Wftp zuLeffernde = new global::GlobaleDefinitionen.Wftp()
             {
                 wftp_id = _ErmittleWert<int>(datensatz, "wftp_id"),
                 wftp_bezeichnung = _ErmittleWert<string>(datensatz, "wftp_bezeichnung"),
@@ -100,14 +100,14 @@ VALUES (@WftpId, @WftpBezeichnung, @WftpServer, @WftpPfad,
             };
             // Marks the object as freshly loaded, so later status changes can tell it apart from a
             // new element.
-            zuLeffernde.Status = GlobaleDefinitionen.ElementStatus.Geladen;
+            zuLeffernde.Status = global::GlobaleDefinitionen.ElementStatus.Geladen;
             return zuLeffernde;
         }
 
         /// <summary>
         /// One list serves both insert and update; both statements use every parameter named here.
         /// </summary>
-        protected override IDataParameter[] _ErstelleParameterListeFuerSpeicherung(GlobaleDefinitionen.Wftp element)
+        protected override IDataParameter[] _ErstelleParameterListeFuerSpeicherung(global::GlobaleDefinitionen.Wftp element)
         {
             return new IDataParameter[] {
                 Abfragen.ErzeugeParameter("@WftpId", element.wftp_id),
@@ -126,7 +126,7 @@ VALUES (@WftpId, @WftpBezeichnung, @WftpServer, @WftpPfad,
         }
 
 
-        protected override IDataParameter[] _ErstelleParameterListeFuerLoeschung(GlobaleDefinitionen.Wftp element)
+        protected override IDataParameter[] _ErstelleParameterListeFuerLoeschung(global::GlobaleDefinitionen.Wftp element)
         {
             return new IDataParameter[] {
                 Abfragen.ErzeugeParameter("@WftpId", element.wftp_id)
@@ -136,9 +136,9 @@ VALUES (@WftpId, @WftpBezeichnung, @WftpServer, @WftpPfad,
         /// <summary>
         /// The validation result replaces the previous messages rather than adding to them.
         /// </summary>
-        protected override void _SetzeAktuelleFehlermeldungenFuer(GlobaleDefinitionen.Wftp element)
+        protected override void _SetzeAktuelleFehlermeldungenFuer(global::GlobaleDefinitionen.Wftp element)
         {
-            AktuelleFehlermeldungen = new GlobaleDefinitionen.WftpPruefung().Pruefe(element);
+            AktuelleFehlermeldungen = new global::GlobaleDefinitionen.WftpPruefung().Pruefe(element);
         }
         #endregion
 

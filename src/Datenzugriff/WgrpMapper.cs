@@ -6,7 +6,7 @@ namespace ElvoNex.Datenzugriff
     /// <summary>
     /// <para>Mapper für das Datenbankobjekt Wgrp</para>
     /// </summary>
-    public class WgrpMapper : DatenMapper<GlobaleDefinitionen.Wgrp>, IWgrpMapper
+    public class WgrpMapper : DatenMapper<global::GlobaleDefinitionen.Wgrp>, IWgrpMapper
     {
         #region implementierte Methoden
 
@@ -33,7 +33,7 @@ SELECT * FROM dbo.wgrp
         /// <summary>
         /// An unknown or empty GLN matches no link and yields an empty list.
         /// </summary>
-        public IList<GlobaleDefinitionen.Wgrp> HoleAlleGruppenFuer(GlobaleDefinitionen.ServerParameter parameter, string kundeGln)
+        public IList<global::GlobaleDefinitionen.Wgrp> HoleAlleGruppenFuer(global::GlobaleDefinitionen.ServerParameter parameter, string kundeGln)
         {
             IDataParameter[] parameterListe =
                     {
@@ -83,7 +83,7 @@ VALUES (@WgrpNr, @WgrpGln, @WgrpBez, @WgrpExakteEigenschaften)";
         /// Group numbers of zero or below are refused with an ArgumentException before any
         /// statement runs, so wgrp_nr must be set to a positive value first.
         /// </summary>
-        protected override void _PruefeSchluesselFelder(GlobaleDefinitionen.Wgrp element)
+        protected override void _PruefeSchluesselFelder(global::GlobaleDefinitionen.Wgrp element)
         {
             if (element.wgrp_nr <= 0)
             {
@@ -91,20 +91,20 @@ VALUES (@WgrpNr, @WgrpGln, @WgrpBez, @WgrpExakteEigenschaften)";
             }
         }
 
-        public override GlobaleDefinitionen.Wgrp ErzeugeDatenObjektAus(IDataRecord datensatz)
+        public override global::GlobaleDefinitionen.Wgrp ErzeugeDatenObjektAus(IDataRecord datensatz)
         {
-            GlobaleDefinitionen.Wgrp zuLeffernde = new GlobaleDefinitionen.Wgrp()
+            global::GlobaleDefinitionen.Wgrp zuLeffernde = new global::GlobaleDefinitionen.Wgrp()
             {
                 wgrp_nr = _ErmittleWert<int>(datensatz, "wgrp_nr"),
                 wgrp_gln = _ErmittleWert<string>(datensatz, "wgrp_gln"),
                 wgrp_bez = _ErmittleWert<string>(datensatz, "wgrp_bez"),
                 wgrp_exakte_eigenschaften = _ErmittleWert<string>(datensatz, "wgrp_exakte_eigenschaften")
             };
-            zuLeffernde.Status = GlobaleDefinitionen.ElementStatus.Geladen;
+            zuLeffernde.Status = global::GlobaleDefinitionen.ElementStatus.Geladen;
             return zuLeffernde;
         }
 
-        protected override IDataParameter[] _ErstelleParameterListeFuerSpeicherung(GlobaleDefinitionen.Wgrp element)
+        protected override IDataParameter[] _ErstelleParameterListeFuerSpeicherung(global::GlobaleDefinitionen.Wgrp element)
         {
             return new IDataParameter[] {
                 Abfragen.ErzeugeParameter("@WgrpNr", element.wgrp_nr),
@@ -115,7 +115,7 @@ VALUES (@WgrpNr, @WgrpGln, @WgrpBez, @WgrpExakteEigenschaften)";
         }
 
 
-        protected override IDataParameter[] _ErstelleParameterListeFuerLoeschung(GlobaleDefinitionen.Wgrp element)
+        protected override IDataParameter[] _ErstelleParameterListeFuerLoeschung(global::GlobaleDefinitionen.Wgrp element)
         {
             return new IDataParameter[] {
                 Abfragen.ErzeugeParameter("@WgrpNr", element.wgrp_nr)
@@ -125,9 +125,9 @@ VALUES (@WgrpNr, @WgrpGln, @WgrpBez, @WgrpExakteEigenschaften)";
         /// <summary>
         /// The validation result replaces the previous messages rather than adding to them.
         /// </summary>
-        protected override void _SetzeAktuelleFehlermeldungenFuer(GlobaleDefinitionen.Wgrp element)
+        protected override void _SetzeAktuelleFehlermeldungenFuer(global::GlobaleDefinitionen.Wgrp element)
         {
-            AktuelleFehlermeldungen = new GlobaleDefinitionen.WgrpPruefung().Pruefe(element);
+            AktuelleFehlermeldungen = new global::GlobaleDefinitionen.WgrpPruefung().Pruefe(element);
         }
 
         #endregion

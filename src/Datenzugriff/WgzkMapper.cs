@@ -5,7 +5,7 @@ namespace ElvoNex.Datenzugriff
     /// <summary>
     /// <para>Mapper für das Datenbankobjekt Wgzk</para>
     /// </summary>
-    public class WgzkMapper : DatenMapper<GlobaleDefinitionen.Wgzk>, IWgzkMapper
+    public class WgzkMapper : DatenMapper<global::GlobaleDefinitionen.Wgzk>, IWgzkMapper
     {
         #region implementierte Methoden
         protected override void _DefiniereZusaetzlicheSqlStatements()
@@ -53,7 +53,7 @@ VALUES (@WgzkWkndIln, @WgzkWgrpGln)";
         /// A link with wgzk_nr zero or below is refused with an ArgumentException, so only rows
         /// already carrying a database number pass.
         /// </summary>
-        protected override void _PruefeSchluesselFelder(GlobaleDefinitionen.Wgzk element)
+        protected override void _PruefeSchluesselFelder(global::GlobaleDefinitionen.Wgzk element)
         {
             if (element.wgzk_nr <= 0)
             {
@@ -61,19 +61,19 @@ VALUES (@WgzkWkndIln, @WgzkWgrpGln)";
             }
         }
 
-        public override GlobaleDefinitionen.Wgzk ErzeugeDatenObjektAus(IDataRecord datensatz)
+        public override global::GlobaleDefinitionen.Wgzk ErzeugeDatenObjektAus(IDataRecord datensatz)
         {
-            GlobaleDefinitionen.Wgzk zuLeffernde = new GlobaleDefinitionen.Wgzk()
+            global::GlobaleDefinitionen.Wgzk zuLeffernde = new global::GlobaleDefinitionen.Wgzk()
             {
                 wgzk_nr = _ErmittleWert<int>(datensatz, "wgzk_nr"),
                 wgzk_wknd_iln = _ErmittleWert<string>(datensatz, "wgzk_wknd_iln"),
                 wgzk_wgrp_gln = _ErmittleWert<string>(datensatz, "wgzk_wgrp_gln")
             };
-            zuLeffernde.Status = GlobaleDefinitionen.ElementStatus.Geladen;
+            zuLeffernde.Status = global::GlobaleDefinitionen.ElementStatus.Geladen;
             return zuLeffernde;
         }
 
-        protected override IDataParameter[] _ErstelleParameterListeFuerSpeicherung(GlobaleDefinitionen.Wgzk element)
+        protected override IDataParameter[] _ErstelleParameterListeFuerSpeicherung(global::GlobaleDefinitionen.Wgzk element)
         {
             // One list serves both insert and update; the update uses all three parameters, the
             // insert only the two GLN values.
@@ -85,7 +85,7 @@ VALUES (@WgzkWkndIln, @WgzkWgrpGln)";
         }
 
 
-        protected override IDataParameter[] _ErstelleParameterListeFuerLoeschung(GlobaleDefinitionen.Wgzk element)
+        protected override IDataParameter[] _ErstelleParameterListeFuerLoeschung(global::GlobaleDefinitionen.Wgzk element)
         {
             return new IDataParameter[] {
                 Abfragen.ErzeugeParameter("@WgzkNr", element.wgzk_nr)
@@ -95,9 +95,9 @@ VALUES (@WgzkWkndIln, @WgzkWgrpGln)";
         /// <summary>
         /// The validation result replaces the previous messages rather than adding to them.
         /// </summary>
-        protected override void _SetzeAktuelleFehlermeldungenFuer(GlobaleDefinitionen.Wgzk element)
+        protected override void _SetzeAktuelleFehlermeldungenFuer(global::GlobaleDefinitionen.Wgzk element)
         {
-            AktuelleFehlermeldungen = new GlobaleDefinitionen.WgzkPruefung().Pruefe(element);
+            AktuelleFehlermeldungen = new global::GlobaleDefinitionen.WgzkPruefung().Pruefe(element);
         }
         #endregion
 

@@ -5,7 +5,7 @@ namespace ElvoNex.Datenzugriff
     /// <summary>
     /// <para>Mapper für das Datenbankobjekt Wkat</para>
     /// </summary>
-    public class WkatMapper : DatenMapper<GlobaleDefinitionen.Wkat>, IWkatMapper
+    public class WkatMapper : DatenMapper<global::GlobaleDefinitionen.Wkat>, IWkatMapper
     {
         #region implementierte Methoden
         protected override void _DefiniereZusaetzlicheSqlStatements()
@@ -100,7 +100,7 @@ VALUES (@WkatKeyWkat, @WkatUrsprungsland, @WkatKatalognr, @WkatKatalogbez,
         /// No key check is made here, so an element with wkat_key_wkat 0 reaches the statements
         /// unchanged.
         /// </summary>
-        protected override void _PruefeSchluesselFelder(GlobaleDefinitionen.Wkat element)
+        protected override void _PruefeSchluesselFelder(global::GlobaleDefinitionen.Wkat element)
         {
         }
 
@@ -108,9 +108,9 @@ VALUES (@WkatKeyWkat, @WkatUrsprungsland, @WkatKatalognr, @WkatKatalogbez,
         /// The nullable types follow the columns that may hold NULL: the creation, validity,
         /// availability and edit dates and the three optional integer keys.
         /// </summary>
-        public override GlobaleDefinitionen.Wkat ErzeugeDatenObjektAus(IDataRecord datensatz)
+        public override global::GlobaleDefinitionen.Wkat ErzeugeDatenObjektAus(IDataRecord datensatz)
         {
-            GlobaleDefinitionen.Wkat zuLeffernde = new GlobaleDefinitionen.Wkat()
+            global::GlobaleDefinitionen.Wkat zuLeffernde = new global::GlobaleDefinitionen.Wkat()
             {
                 wkat_key_wkat = _ErmittleWert<int>(datensatz, "wkat_key_wkat"),
                 wkat_ursprungsland = _ErmittleWert<string>(datensatz, "wkat_ursprungsland"),
@@ -146,7 +146,7 @@ VALUES (@WkatKeyWkat, @WkatUrsprungsland, @WkatKatalognr, @WkatKatalogbez,
                 wkat_ecc_catid = _ErmittleWert<System.Nullable<int>>(datensatz, "wkat_ecc_catid"),
                 wkat_kataloggruppe = _ErmittleWert<string>(datensatz, "wkat_kataloggruppe")
             };
-            zuLeffernde.Status = GlobaleDefinitionen.ElementStatus.Geladen;
+            zuLeffernde.Status = global::GlobaleDefinitionen.ElementStatus.Geladen;
             return zuLeffernde;
         }
 
@@ -154,7 +154,7 @@ VALUES (@WkatKeyWkat, @WkatUrsprungsland, @WkatKatalognr, @WkatKatalogbez,
         /// The parameter names must match those in both the insert and the update, since one list
         /// serves both statements.
         /// </summary>
-        protected override IDataParameter[] _ErstelleParameterListeFuerSpeicherung(GlobaleDefinitionen.Wkat element)
+        protected override IDataParameter[] _ErstelleParameterListeFuerSpeicherung(global::GlobaleDefinitionen.Wkat element)
         {
             return new IDataParameter[] {
                 Abfragen.ErzeugeParameter("@WkatKeyWkat", element.wkat_key_wkat),
@@ -194,7 +194,7 @@ VALUES (@WkatKeyWkat, @WkatUrsprungsland, @WkatKatalognr, @WkatKatalogbez,
         }
 
 
-        protected override IDataParameter[] _ErstelleParameterListeFuerLoeschung(GlobaleDefinitionen.Wkat element)
+        protected override IDataParameter[] _ErstelleParameterListeFuerLoeschung(global::GlobaleDefinitionen.Wkat element)
         {
             return new IDataParameter[] {
                 Abfragen.ErzeugeParameter("@WkatKeyWkat", element.wkat_key_wkat)
@@ -204,9 +204,9 @@ VALUES (@WkatKeyWkat, @WkatUrsprungsland, @WkatKatalognr, @WkatKatalogbez,
         /// <summary>
         /// The validation result replaces the previous messages rather than adding to them.
         /// </summary>
-        protected override void _SetzeAktuelleFehlermeldungenFuer(GlobaleDefinitionen.Wkat element)
+        protected override void _SetzeAktuelleFehlermeldungenFuer(global::GlobaleDefinitionen.Wkat element)
         {
-            AktuelleFehlermeldungen = new GlobaleDefinitionen.WkatPruefung().Pruefe(element);
+            AktuelleFehlermeldungen = new global::GlobaleDefinitionen.WkatPruefung().Pruefe(element);
         }
         #endregion
 

@@ -5,7 +5,7 @@ namespace ElvoNex.Datenzugriff
     /// <summary>
     /// <para>Mapper für das Datenbankobjekt Wkli</para>
     /// </summary>
-    public class WkliMapper : DatenMapper<GlobaleDefinitionen.Wkli>, IWkliMapper
+    public class WkliMapper : DatenMapper<global::GlobaleDefinitionen.Wkli>, IWkliMapper
     {
         #region implementierte Methoden
         protected override void _DefiniereZusaetzlicheSqlStatements()
@@ -57,7 +57,7 @@ VALUES (@WkliKundGln, @WkliLiefGln, @WkliEcc)";
         /// Both GLN values must hold visible characters, otherwise an ArgumentException is thrown;
         /// the ECC flag is not checked because a bool always has a value.
         /// </summary>
-        protected override void _PruefeSchluesselFelder(GlobaleDefinitionen.Wkli element)
+        protected override void _PruefeSchluesselFelder(global::GlobaleDefinitionen.Wkli element)
         {
             if (string.IsNullOrWhiteSpace(element.wkli_kund_gln) ||
                 string.IsNullOrWhiteSpace(element.wkli_lief_gln))
@@ -66,15 +66,15 @@ VALUES (@WkliKundGln, @WkliLiefGln, @WkliEcc)";
             }
         }
 
-        public override GlobaleDefinitionen.Wkli ErzeugeDatenObjektAus(IDataRecord datensatz)
+        public override global::GlobaleDefinitionen.Wkli ErzeugeDatenObjektAus(IDataRecord datensatz)
         {
-            GlobaleDefinitionen.Wkli zuLeffernde = new GlobaleDefinitionen.Wkli()
+            global::GlobaleDefinitionen.Wkli zuLeffernde = new global::GlobaleDefinitionen.Wkli()
             {
                 wkli_kund_gln = _ErmittleWert<string>(datensatz, "wkli_kund_gln"),
                 wkli_lief_gln = _ErmittleWert<string>(datensatz, "wkli_lief_gln"),
                 wkli_ecc = _ErmittleWert<bool>(datensatz, "wkli_ecc")
             };
-            zuLeffernde.Status = GlobaleDefinitionen.ElementStatus.Geladen;
+            zuLeffernde.Status = global::GlobaleDefinitionen.ElementStatus.Geladen;
             return zuLeffernde;
         }
 
@@ -82,7 +82,7 @@ VALUES (@WkliKundGln, @WkliLiefGln, @WkliEcc)";
         /// Saving and deleting pass the same three key parameters, since every column belongs to
         /// the key.
         /// </summary>
-        protected override IDataParameter[] _ErstelleParameterListeFuerSpeicherung(GlobaleDefinitionen.Wkli element)
+        protected override IDataParameter[] _ErstelleParameterListeFuerSpeicherung(global::GlobaleDefinitionen.Wkli element)
         {
             return new IDataParameter[] {
                 Abfragen.ErzeugeParameter("@WkliKundGln", element.wkli_kund_gln),
@@ -92,7 +92,7 @@ VALUES (@WkliKundGln, @WkliLiefGln, @WkliEcc)";
         }
 
 
-        protected override IDataParameter[] _ErstelleParameterListeFuerLoeschung(GlobaleDefinitionen.Wkli element)
+        protected override IDataParameter[] _ErstelleParameterListeFuerLoeschung(global::GlobaleDefinitionen.Wkli element)
         {
             return new IDataParameter[] {
                 Abfragen.ErzeugeParameter("@WkliKundGln", element.wkli_kund_gln),
@@ -104,9 +104,9 @@ VALUES (@WkliKundGln, @WkliLiefGln, @WkliEcc)";
         /// <summary>
         /// The validation result replaces the previous messages rather than adding to them.
         /// </summary>
-        protected override void _SetzeAktuelleFehlermeldungenFuer(GlobaleDefinitionen.Wkli element)
+        protected override void _SetzeAktuelleFehlermeldungenFuer(global::GlobaleDefinitionen.Wkli element)
         {
-            AktuelleFehlermeldungen = new GlobaleDefinitionen.WkliPruefung().Pruefe(element);
+            AktuelleFehlermeldungen = new global::GlobaleDefinitionen.WkliPruefung().Pruefe(element);
         }
         #endregion
 

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ServiceModel;
+
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// Die Operationen, die jeder Service über einer Tabelle anbietet.
+    /// </summary>
+    [ServiceContract]
+    public interface IServiceBasis<T>
+    {
+        [OperationContract]
+        ObservableCollection<T> HoleAlle(ServerParameter serverParameter);
+
+        [OperationContract]
+        ObservableCollection<T> HoleAlleFuerFilter(ServerParameter serverParameter, IList<Filterkriterium> filterkriterien);
+
+        [OperationContract]
+        FehlerObjekt Speichere(ServerParameter serverParameter, T element);
+
+        [OperationContract]
+        FehlerObjekt SpeichereListe(ServerParameter serverParameter, IList<T> elemente);
+    }
+}

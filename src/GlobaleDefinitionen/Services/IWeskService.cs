@@ -1,0 +1,11 @@
+using System.ServiceModel;
+
+namespace GlobaleDefinitionen
+{
+    [ServiceContract]
+    public interface IWeskService : IServiceBasis<Wesk>
+    {
+        [OperationContract]
+        void LoescheAlle(ServerParameter serverParameter);
+    }
+}

@@ -1,0 +1,26 @@
+// Namespaces that the first commit names in using directives but whose types are not part of it.
+// Declaring them lets those using directives stand as written.
+
+namespace ElvoNex.Backend.Datenzugriff
+{
+}
+
+namespace ElvoNex.GlobaleDefinitionen.WebService
+{
+}
+
+namespace GlobaleDefinitionen.WebService.Datenzugriff
+{
+}
+
+namespace GlobaleDefinitionen.WebService.Interfaces
+{
+}
+
+namespace Implementationen.Datenbankzugriff
+{
+}
+
+namespace ElvoNex.Tools
+{
+}
