@@ -960,3 +960,10 @@ CREATE TABLE zast_mem_gruppe (
   kund_gln   VARCHAR(20) NULL,
   kund_nr    VARCHAR(35) NULL
 ) ENGINE=MEMORY;
+
+-- Key counters of SchluesselGeneratorBasis: the last key handed out per table.
+CREATE TABLE schluessel (
+  schluessel_tabelle VARCHAR(30) NOT NULL,
+  schluessel_wert    INT         NOT NULL DEFAULT 0,
+  PRIMARY KEY (schluessel_tabelle)
+) ENGINE=InnoDB;
