@@ -32,8 +32,8 @@ namespace ElvoNex.Datenzugriff
             _SqlSelectKurzliste = "SELECT * FROM dbo.wlie ";
 
             // The placeholder <<PlatzhalterTop>> sits right after SELECT and must stay in the
-            // statement, because _FuegeTopStatementEin always replaces it, either with a TOP
-            // clause or with nothing. The comparisons with ' ' leave out suppliers whose GLN or
+            // statement, because _FuegeTopStatementEin always removes it and, for a numeric limit,
+            // adds a LIMIT clause. The comparisons with ' ' leave out suppliers whose GLN or
             // first name line is NULL or empty, so only rows that can be shown in a search list
             // are returned.
             _SqlSelectHoleLieferantenFuerSuche = @"
@@ -76,7 +76,7 @@ SELECT wlie.wlie_gln, wlie.wlie_kurz, wlie.wlie_ecc_token
         public IList<Wlie> HoleLieferantenSuchListe(ServerParameter serverParameter, IList<Filterkriterium> filterkriterien, string maxErgebnismenge)
         {
             // The limit is passed in as a string and only used if it parses as an int. For
-            // example, "50" turns the statement into "SELECT TOP 50 wlie_key_wlie, ...", while
+            // example, "50" ends the statement with "LIMIT 50", while
             // null, "" or "abc" return every matching row.
             string selectStatement = _FuegeTopStatementEin(maxErgebnismenge, _SqlSelectHoleLieferantenFuerSuche);
 
@@ -123,9 +123,8 @@ SELECT wlie.wlie_gln, wlie.wlie_kurz, wlie.wlie_ecc_token
             // removed and the query returns all matching rows.
             if (string.IsNullOrEmpty(maxErgebnismenge) || !int.TryParse(maxErgebnismenge, out anzahl)) return statement.Replace("<<PlatzhalterTop>>", string.Empty);
 
-            // The leading space keeps SELECT and TOP apart, because the placeholder directly
-            // follows SELECT without a blank.
-            return statement.Replace("<<PlatzhalterTop>>", " TOP " + anzahl);
+            // The placeholder is removed and the limit closes the statement as a LIMIT clause.
+            return statement.Replace("<<PlatzhalterTop>>", string.Empty) + " LIMIT " + anzahl;
         }
 
         /// <summary>

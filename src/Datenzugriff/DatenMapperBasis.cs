@@ -140,8 +140,12 @@ namespace ElvoNex.Datenzugriff
             {
                 return sqlStatement;
             }
-            bool hatWhere = sqlStatement.IndexOf("WHERE", StringComparison.OrdinalIgnoreCase) >= 0;
-            return sqlStatement + (hatWhere ? " AND " : " WHERE ") + _FilterWandler.WhereStatement;
+            // A closing LIMIT clause stays last, behind the condition.
+            int limit = sqlStatement.LastIndexOf(" LIMIT ", StringComparison.OrdinalIgnoreCase);
+            string ende = limit < 0 ? string.Empty : sqlStatement.Substring(limit);
+            string statement = sqlStatement.Substring(0, sqlStatement.Length - ende.Length);
+            bool hatWhere = statement.IndexOf("WHERE", StringComparison.OrdinalIgnoreCase) >= 0;
+            return statement + (hatWhere ? " AND " : " WHERE ") + _FilterWandler.WhereStatement + ende;
         }
 
         protected virtual Dictionary<string, object> _ErstelleParameterliste()

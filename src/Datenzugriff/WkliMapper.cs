@@ -37,6 +37,7 @@ namespace ElvoNex.Datenzugriff
 
             _SqlUpdate =
 @" UPDATE wkli
+    SET wkli_ecc = @WkliEcc
  WHERE wkli_kund_gln = @WkliKundGln
    AND wkli_lief_gln = @WkliLiefGln
    AND wkli_ecc = @WkliEcc";

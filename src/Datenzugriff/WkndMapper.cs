@@ -95,12 +95,11 @@ SELECT wknd.wknd_iln, wknd.wknd_nr, wknd.wknd_kurz, wknd.wknd_land, wknd.wknd_to
         wknd_token = @WkndToken
 WHERE wknd_iln = @WkndIln";
             
-            // The insert writes @WkndToken into the column wknd_passwort, while the update writes
-            // it into wknd_token.
+            // The insert writes @WkndToken into wknd_token, as the update does.
             _SqlInsert = @"INSERT wknd
  (wknd_iln, wknd_nr, wknd_kurz, wknd_darf,
    wknd_typ, wknd_land, wknd_mitg,
-   wknd_ecc, wknd_IstSabu, wknd_Bte, wknd_passwort)
+   wknd_ecc, wknd_IstSabu, wknd_Bte, wknd_token)
 VALUES
 (@WkndIln, @WkndNr, @WkndKurz, @WkndDarf,
    @WkndTyp, @WkndLand, @WkndMitg,

@@ -45,12 +45,12 @@ namespace ElvoNex.Datenzugriff
             // taken, so the next free code fills gaps. Example: codes 1, 2, 5 give MIN 2, and the
             // new code is 3. No numeric code gives 0, so the first code is 1.
             _SqlSelectMaxKennzeichen = "\r\n" +
-                "SELECT ISNULL(MIN(CONVERT(INT, wmkt_wmkt)), 0)     \r\n" +
+                "SELECT IFNULL(MIN(CAST(wmkt_wmkt AS INT)), 0)     \r\n" +
                 "  FROM dbo.wmkt\r\n" +
                 " WHERE wmkt_mandant = @WmktMandant     \r\n" +
-                "   AND PATINDEX('%[A-Za-z]%', wmkt_wmkt) = 0  \r\n" +
-                "   AND (PATINDEX('%[A-Za-z]%', wmkt_wmkt) > 0 OR CONVERT(INT, wmkt.wmkt_wmkt) < 999999)\r\n" +
-                "   AND NOT EXISTS(SELECT wmkt_mandant FROM dbo.wmkt A WHERE A.wmkt_mandant = wmkt.wmkt_mandant AND A.wmkt_wmkt = CONVERT(VARCHAR(6), CONVERT(INT, wmkt.wmkt_wmkt) + 1))";
+                "   AND wmkt_wmkt NOT REGEXP '[A-Za-z]'  \r\n" +
+                "   AND (wmkt_wmkt REGEXP '[A-Za-z]' OR CAST(wmkt.wmkt_wmkt AS INT) < 999999)\r\n" +
+                "   AND NOT EXISTS(SELECT wmkt_mandant FROM dbo.wmkt A WHERE A.wmkt_mandant = wmkt.wmkt_mandant AND A.wmkt_wmkt = CAST(CAST(wmkt.wmkt_wmkt AS INT) + 1 AS CHAR(6)))";
         }
 
         /// <summary>
@@ -103,9 +103,9 @@ namespace ElvoNex.Datenzugriff
             {
                 Abfragen.ErzeugeParameter("@WmktMandant", serverParameter.Mandant),
             };
-            // The cast assumes the query always returns an int; ISNULL makes sure it is never
+            // The server returns the number as a 64-bit integer; IFNULL makes sure it is never
             // DBNull.
-            int wmktWmktAlt = (int)Abfragen.ErmittleWertAusStatement(serverParameter, _SqlSelectMaxKennzeichen, parameter, CommandType.Text);
+            int wmktWmktAlt = Convert.ToInt32(Abfragen.ErmittleWertAusStatement(serverParameter, _SqlSelectMaxKennzeichen, parameter, CommandType.Text));
             wmktWmktAlt = wmktWmktAlt + 1;
 
             return wmktWmktAlt.ToString(CultureInfo.InvariantCulture);
