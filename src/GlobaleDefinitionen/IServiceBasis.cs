@@ -5,9 +5,10 @@ using System.ServiceModel;
 namespace GlobaleDefinitionen
 {
     /// <summary>
-    /// Die Operationen, die jeder Service über einer Tabelle anbietet.
+    /// Die Operationen, die jeder Service über einer Tabelle anbietet; im Vertrag heißen sie
+    /// IServiceBasis/HoleAlle usw.
     /// </summary>
-    [ServiceContract]
+    [ServiceContract(Name = "IServiceBasis")]
     public interface IServiceBasis<T>
     {
         [OperationContract]
