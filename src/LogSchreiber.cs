@@ -28,6 +28,15 @@ namespace ElvoNex
             }
         }
 
+        /// <summary>
+        /// Schreibt die Meldungen des Fehlerobjekts als Fehler ins Protokoll und gibt es zurück.
+        /// </summary>
+        public static global::GlobaleDefinitionen.FehlerObjekt SchreibeLogEintragUndGebeFehlerObjektZurueck(global::GlobaleDefinitionen.ServerParameter parameter, global::GlobaleDefinitionen.FehlerObjekt fehler)
+        {
+            SchreibeLogEintrag(LogLevel.Error, fehler == null ? string.Empty : fehler.ToString(), parameter == null ? null : parameter.UserId);
+            return fehler;
+        }
+
         public static void SchreibeException(Exception exception, string userId = null, string quelle = null)
         {
             SchreibeException(LogLevel.Error, exception, userId, quelle);

@@ -24,3 +24,11 @@ namespace Implementationen.Datenbankzugriff
 namespace ElvoNex.Tools
 {
 }
+
+namespace ElvoNex.Backend.Tools
+{
+}
+
+namespace ElvoNex.Implementationen.Artikelverwaltung.Implementationen
+{
+}

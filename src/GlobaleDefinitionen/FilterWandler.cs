@@ -78,7 +78,8 @@ namespace GlobaleDefinitionen
             var werte = wert as System.Collections.IEnumerable;
             if (wert is string || werte == null)
             {
-                werte = (wert ?? string.Empty).ToString().Split(',').Select(w => w.Trim());
+                // A comma list as SQL writes it: "2,3" or "'a', 'b''c'" (quoted, quotes doubled).
+                werte = (wert ?? string.Empty).ToString().Split(',').Select(w => w.Trim().Trim('\'').Replace("''", "'"));
             }
             return string.Join(", ", werte.Cast<object>().Select(_NeuerParameter));
         }

@@ -20,5 +20,9 @@ namespace GlobaleDefinitionen
         /// <summary>Benutzerkennung für die Protokollierung.</summary>
         [DataMember]
         public string UserId { get; set; }
+
+        /// <summary>Jeder Katalog wird mit dem Verkaufsland "EU" übernommen.</summary>
+        [DataMember]
+        public bool IposSelviro { get; set; }
     }
 }

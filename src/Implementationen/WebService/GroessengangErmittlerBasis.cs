@@ -48,8 +48,8 @@ namespace ElvoNex.Implementationen.WebService
             _WsKatalog.Herstellerartikel.wart_gg = _Groessengang;
 
             // An unchanged article keeps its status and edit date even after its size range fields
-            // are overwritten.
-            if (_WsKatalog.Herstellerartikel.Status == ElementStatus.Unveraendert)
+            // are overwritten; a new article stays new, so that it is inserted.
+            if (_WsKatalog.Herstellerartikel.Status == ElementStatus.Unveraendert || _WsKatalog.Herstellerartikel.Status == ElementStatus.Neu)
             {
                 return;
             }

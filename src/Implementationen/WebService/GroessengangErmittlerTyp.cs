@@ -7,6 +7,8 @@ namespace ElvoNex.Implementationen.WebService
     public enum GroessengangErmittlerTyp
     {
         Allgemein,
-        Bte
+        Bte,
+        NachrichtAlle = Allgemein,
+        NachrichtIst = Bte
     }
 }

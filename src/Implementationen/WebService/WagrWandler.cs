@@ -33,8 +33,8 @@ namespace ElvoNex.Implementationen.WebService
         }
 
         public void Wandle(ServerParameter parameter,
-            GlobaleDefinitionen.Pricat artikel,
-            GlobaleDefinitionen.WsKatalogArtikelstamm wsKatalogArtikelstamm)
+            global::GlobaleDefinitionen.Pricat artikel,
+            global::GlobaleDefinitionen.WsKatalogArtikelstamm wsKatalogArtikelstamm)
         {
 
             // The order matters: sizes are corrected first, then position references are reset by
@@ -52,8 +52,8 @@ namespace ElvoNex.Implementationen.WebService
         }
 
         private void _SpeichereParameter(
-            GlobaleDefinitionen.ServerParameter parameter, GlobaleDefinitionen.Pricat artikel,
-            GlobaleDefinitionen.WsKatalogArtikelstamm wsKatalogArtikelstamm)
+            global::GlobaleDefinitionen.ServerParameter parameter, global::GlobaleDefinitionen.Pricat artikel,
+            global::GlobaleDefinitionen.WsKatalogArtikelstamm wsKatalogArtikelstamm)
         {
             _ServerParameter = parameter;
             _Artikelgroessen = artikel.Positionen;
@@ -104,7 +104,7 @@ namespace ElvoNex.Implementationen.WebService
             // always have a list to work on.
             if (this._WsKatalogArtikelstamm.Groessen == null)
             {
-                this._WsKatalogArtikelstamm.Groessen = new List<GlobaleDefinitionen.Wagr>();
+                this._WsKatalogArtikelstamm.Groessen = new List<global::GlobaleDefinitionen.Wagr>();
             }
 
             // If even one size is new, lacks a reference or shares one, all references are set to
@@ -129,7 +129,7 @@ namespace ElvoNex.Implementationen.WebService
                 x => x.wagr_pos_ref == 0 || x.wagr_pos_ref == null);
         }
 
-        private bool _GibtEsNeueGroessen(GlobaleDefinitionen.WsKatalogArtikelstamm wsKatalogArtikelstamm,
+        private bool _GibtEsNeueGroessen(global::GlobaleDefinitionen.WsKatalogArtikelstamm wsKatalogArtikelstamm,
             IList<Prip> artikelgroessen)
         {
             bool neueGroessen = wsKatalogArtikelstamm.Groessen.Count() < artikelgroessen.Count();
@@ -199,7 +199,7 @@ namespace ElvoNex.Implementationen.WebService
             return groessenSindNeu;
         }
 
-        private void _AktualisiereDieGroesse(GlobaleDefinitionen.Prip prip)
+        private void _AktualisiereDieGroesse(global::GlobaleDefinitionen.Prip prip)
         {
             // Stored sizes are matched by EAN without leading zeros; a position whose EAN matches
             // no stored size adds a new record.
@@ -220,7 +220,7 @@ namespace ElvoNex.Implementationen.WebService
             return neuerWagr;
         }
 
-        private static void _TrageDieGroesseVonPripInWagrEin(GlobaleDefinitionen.Prip prip, Wagr wagr)
+        private static void _TrageDieGroesseVonPripInWagrEin(global::GlobaleDefinitionen.Prip prip, Wagr wagr)
         {
             // The EAN is taken from the position only for new records; existing records keep
             // theirs and only refresh the cleaned copy.
@@ -236,7 +236,7 @@ namespace ElvoNex.Implementationen.WebService
             wagr.SollGeloeschtWerden = false;
         }
 
-        private void _PruefeUndKorrigiereGroessen(GlobaleDefinitionen.Prip prip)
+        private void _PruefeUndKorrigiereGroessen(global::GlobaleDefinitionen.Prip prip)
         {
             _PruefeUndErgaenzePripFedasGroesse(prip);
 
@@ -255,7 +255,7 @@ namespace ElvoNex.Implementationen.WebService
                 _MaxGroessenLaenge);
         }
 
-        private void _PruefeUndErgaenzePripFedasGroesse(GlobaleDefinitionen.Prip prip)
+        private void _PruefeUndErgaenzePripFedasGroesse(global::GlobaleDefinitionen.Prip prip)
         {
             // An empty fedas size is filled from the supplier size, so the length check below sees
             // a non-null value whenever the supplier size is set.
@@ -268,7 +268,7 @@ namespace ElvoNex.Implementationen.WebService
         private Wagr _ErstelleLeereGroesse()
         {
             var neuerWagr = new Wagr();
-            neuerWagr.Status = GlobaleDefinitionen.ElementStatus.Neu;
+            neuerWagr.Status = global::GlobaleDefinitionen.ElementStatus.Neu;
             neuerWagr.wagr_key_wart = _WsKatalogArtikelstamm.Katalogartikel.waka_key_wart;
 
             return neuerWagr;

@@ -24,8 +24,8 @@ namespace ElvoNex.Implementationen.WebService
             _EasFedasWandler = easFedasWandler;
         }
 
-        public void Wandle(ServerParameter parameter, GlobaleDefinitionen.Pricat artikel,
-            GlobaleDefinitionen.WsKatalogArtikelstamm wsKatalogArtikelstamm)
+        public void Wandle(ServerParameter parameter, global::GlobaleDefinitionen.Pricat artikel,
+            global::GlobaleDefinitionen.WsKatalogArtikelstamm wsKatalogArtikelstamm)
         {
             // The first position supplies all article fields, so an entry with no positions throws
             // here.
@@ -80,7 +80,7 @@ namespace ElvoNex.Implementationen.WebService
             _KennzeichneArtikelAlsDisplayElement(waka, artikel);
         }
 
-        private void _KennzeichneArtikelAlsDisplayElement(Waka waka, GlobaleDefinitionen.Pricat artikel)
+        private void _KennzeichneArtikelAlsDisplayElement(Waka waka, global::GlobaleDefinitionen.Pricat artikel)
         {
             if (waka.waka_displayartikel)
             {
@@ -116,7 +116,7 @@ namespace ElvoNex.Implementationen.WebService
             return text.Substring(0, 20);
         }
 
-        private short? _ErmittelSaisonJahrAus(GlobaleDefinitionen.Prip prip)
+        private short? _ErmittelSaisonJahrAus(global::GlobaleDefinitionen.Prip prip)
         {
             var numeric = prip.prip_saison_jahr != null ? prip.prip_saison_jahr : (int?)null;
             if (numeric != null)
@@ -132,7 +132,7 @@ namespace ElvoNex.Implementationen.WebService
             return (short)saisonJahr;
         }
 
-        private string _WandleSaisonParameter(GlobaleDefinitionen.Prip prip)
+        private string _WandleSaisonParameter(global::GlobaleDefinitionen.Prip prip)
         {
             var saisonKuerzel = prip.prip_saison_parameter;
             if (string.IsNullOrWhiteSpace(saisonKuerzel) && !string.IsNullOrWhiteSpace(prip.prip_saison_info))

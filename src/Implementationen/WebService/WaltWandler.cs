@@ -9,8 +9,8 @@ namespace ElvoNex.Implementationen.WebService
     /// </summary>
     public class WaltWandler : IWandler
     {
-        public void Wandle(ServerParameter parameter, GlobaleDefinitionen.Pricat artikel,
-            GlobaleDefinitionen.WsKatalogArtikelstamm wsKatalogArtikelstamm)
+        public void Wandle(ServerParameter parameter, global::GlobaleDefinitionen.Pricat artikel,
+            global::GlobaleDefinitionen.WsKatalogArtikelstamm wsKatalogArtikelstamm)
         {
             if (artikel == null
                 || artikel.Positionen == null

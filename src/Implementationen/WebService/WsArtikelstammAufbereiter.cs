@@ -14,7 +14,7 @@ private ServerParameter _Parameter;
 private readonly IPrikService _PrikService;
 private readonly ElvoNex.Implementationen.Edifact.WebService.IWsKatalogAufbereiter _WsKatalogAufbereiter;
 private readonly IWsSortimentAufbereiter _WsSortimentAufbereiter;
-private readonly GlobaleDefinitionen.IWberService _WberService;
+private readonly global::GlobaleDefinitionen.IWberService _WberService;
 private FehlerObjekt _Fehler;
 
 

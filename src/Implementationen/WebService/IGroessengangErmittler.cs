@@ -1,0 +1,9 @@
+namespace ElvoNex.Implementationen.WebService
+{
+	/// <summary>
+	/// Ermittelt den Größengang eines Katalogartikels aus seinen Größen.
+	/// </summary>
+	public interface IGroessengangErmittler : IGroessengangErmittlerBasis
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace ElvoNex.Tools
+{
+    /// <summary>
+    /// Namen der Komponenten, die als Quelle eines Protokolleintrags stehen.
+    /// </summary>
+    public static class LogKomponente
+    {
+        public const string IPOS = "IPOS";
+    }
+}
