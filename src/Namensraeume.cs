@@ -24,3 +24,23 @@ namespace Implementationen.Datenbankzugriff
 namespace ElvoNex.Tools
 {
 }
+
+namespace ElvoNex.Globaledefinitionen
+{
+}
+
+namespace ElvoNex.Implementationen.EDI
+{
+}
+
+namespace ElvoNex.Implementationen.Exporte.DocumentExporters.ExcelExport
+{
+}
+
+namespace ElvoNex.Implementationen.Exporte.DocumentExporters.PdfExport
+{
+}
+
+namespace ImplementationenGlobaleDefinitionen.Edifact_Import
+{
+}

@@ -37,5 +37,13 @@ namespace GlobaleDefinitionen
                 new Filterkriterium { Filtertyp = filtertyp, Operator = op, Tabellenfeld = tabellenfeld, Wert = wert }
             };
         }
+
+        /// <summary>
+        /// Ein einzelnes Kriterium.
+        /// </summary>
+        public static Filterkriterium FilterkriteriumFuer(Filtertyp filtertyp, Operator op, string tabellenfeld, object wert)
+        {
+            return new Filterkriterium { Filtertyp = filtertyp, Operator = op, Tabellenfeld = tabellenfeld, Wert = wert };
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ServiceModel;
+using ElvoNex.Datenzugriff;
 
 namespace GlobaleDefinitionen
 {
@@ -21,5 +22,8 @@ namespace GlobaleDefinitionen
 
         [OperationContract]
         FehlerObjekt SpeichereListe(ServerParameter serverParameter, IList<T> elemente);
+
+        /// <summary>Bindet den Service an den Zugang (die Transaktion) des Aufrufers; nur im Prozess.</summary>
+        void InitialisiereImplementation(IDbZugriff dbZugriff);
     }
 }

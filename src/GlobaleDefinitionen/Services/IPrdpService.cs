@@ -1,0 +1,9 @@
+using System.ServiceModel;
+
+namespace GlobaleDefinitionen
+{
+    [ServiceContract]
+    public interface IPrdpService : IServiceBasis<Prdp>
+    {
+    }
+}
