@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using MySqlConnector;
 
 namespace Backend.Tests
@@ -9,7 +10,7 @@ namespace Backend.Tests
     /// </summary>
     public static class Datenbank
     {
-        public const string Verbindung = "Server=127.0.0.1;Port=33316;User ID=app;Password=app;Database=dbo";
+        public static readonly string Verbindung = ConfigurationManager.ConnectionStrings["Datenbank"].ConnectionString;
 
         public static void Ausfuehren(string sql, params object[] werte)
         {

@@ -15,9 +15,9 @@ namespace ElvoNex.Datenzugriff
         {
             // The short list uses the same unfiltered query as the full select.
             _SqlSelectKurzliste = "SELECT * FROM dbo.edli ";
-            // TOP 1 has no ORDER BY, so which matching row is returned is not fixed when several
+            // LIMIT 1 has no ORDER BY, so which matching row is returned is not fixed when several
             // entries share a status.
-            _SqlSelectErstenDatensatzFuerStatus = "SELECT TOP 1 * FROM dbo.edli WHERE edli_status = @Status";
+            _SqlSelectErstenDatensatzFuerStatus = "SELECT * FROM dbo.edli WHERE edli_status = @Status LIMIT 1";
         }
 
         /// <summary>

@@ -37,11 +37,11 @@ namespace ElvoNex.Datenzugriff
 			// ErzeugeDatenObjektAus reads every column by name.
 			_SqlSelectErstenAktivenKatalogFuerBearbeitung =
 				@"
-SELECT TOP 1 *
+SELECT *
   FROM dbo.prik
  WHERE prik_status_verarbeitung = 0 
    AND prik_mandant = @Mandant
- ORDER BY prik_erstelldatum ASC";
+ ORDER BY prik_erstelldatum ASC LIMIT 1";
 
 			// Unlike _SqlUpdate, this writes only status and edit stamp, leaving the catalogue
 			// content as it is in the database.

@@ -140,17 +140,17 @@ namespace ElvoNex.Datenzugriff
         {
             if (_WirdDasEanFeldNichtAlsFilterBenutzt(filterkriterien))
             {
-                _ArtDesZastStatements = nurMemTab ? ArtDesZastStatements.UeberMemEanKurz : ArtDesZastStatements.NurZastMemEan;
+                _ArtDesZastStatements = nurMemTab ? ArtDesZastStatements.UberMemSuchKurz : ArtDesZastStatements.NurZastMemSuch;
                 return;
             }
 
             if (_SindDieSuchfelderAusMemSuchUndMemEan(filterkriterien))
             {
-                _ArtDesZastStatements = nurMemTab ? ArtDesZastStatements.UberMemSuchKurz : ArtDesZastStatements.NurZastMemSuch;
+                _ArtDesZastStatements = nurMemTab ? ArtDesZastStatements.UeberMemEanUdnMemSuchKurz : ArtDesZastStatements.MemEanUndMemSuch;
                 return;
             }
 
-            _ArtDesZastStatements = nurMemTab ? ArtDesZastStatements.UeberMemEanUdnMemSuchKurz : ArtDesZastStatements.MemEanUndMemSuch;
+            _ArtDesZastStatements = nurMemTab ? ArtDesZastStatements.UeberMemEanKurz : ArtDesZastStatements.NurZastMemEan;
         }
 
         private string _WaehleAuswahlStatementAus()
@@ -172,7 +172,7 @@ namespace ElvoNex.Datenzugriff
                     throw new ArgumentException("Ungültige maximale Ergebnismenge.", "maxErgebnismenge");
                 }
 
-                return statement.Replace("<<PlatzhalterTop>>", " TOP " + anzahl.ToString(CultureInfo.InvariantCulture));
+                return statement.Replace("<<PlatzhalterTop>>", string.Empty) + " LIMIT " + anzahl.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -288,7 +288,7 @@ namespace ElvoNex.Datenzugriff
         {
             if (sqlStatement.Contains("<<PlatzhalterOn>>") || sqlStatement.Contains("<<PlatzhalterOn2>>"))
             {
-                sqlStatement = sqlStatement.Replace("<<PlatzhalterOn>>", " AND " + _FilterWandler.WhereStatement);
+                sqlStatement = sqlStatement.Replace("<<PlatzhalterOn>>", _FilterWandler == null ? string.Empty : " AND " + _FilterWandler.WhereStatement);
 
                 if (_FilterWandler2 != null)
                 {
@@ -307,7 +307,7 @@ namespace ElvoNex.Datenzugriff
 
         protected override Dictionary<string, object> _ErstelleParameterliste()
         {
-            var parameterliste = _FilterWandler.Parameterliste;
+            var parameterliste = _FilterWandler == null ? new Dictionary<string, object>() : _FilterWandler.Parameterliste;
             parameterliste.Add("@kundgln", _KundenGln);
             parameterliste.Add("@KundNr", _KundenNr);
 

@@ -147,12 +147,13 @@ namespace ElvoNex.Implementationen.WebService
 
       private FehlerObjekt _Speichere(ServerParameter parameter)
       {
-         // Saved in order items, details, display parts; the first error stops the rest, so
-         // earlier lists may already be stored.
-         FehlerObjekt fehler = _ServicePosition.SpeichereListe(parameter, _Nachricht.Positionen);
+         // Saved in order items, details, display parts, all in the import transaction; the first
+         // error stops the rest and the whole catalogue is rolled back.
+         FehlerObjekt fehler = _ServicePosition.SpeichereListe(parameter, _Nachricht.Positionen, _DbZugriff);
          if (fehler != null && fehler.HatFehler()) { return fehler; }
-         fehler = _PrimService.SpeichereListe(parameter, _Nachricht.Details);
+         fehler = _PrimService.SpeichereListe(parameter, _Nachricht.Details, _DbZugriff);
          if (fehler != null && fehler.HatFehler()) { return fehler; }
+         _PrdpService.InitialisiereImplementation(_DbZugriff);
          return _PrdpService.SpeichereListe(parameter, _Nachricht.DisplayKomponenten);
       }
 
