@@ -58,6 +58,7 @@ namespace ElvoNex.Implementationen.WebService
             wkat.wkat_key_ekat = prik.prik_key_import;
             wkat.wkat_ecc_catid = prik.prik_ecc_catid;
             wkat.wkat_kataloggruppe = prik.prik_kataloggruppe;
+            wkat.Status = wkat.Status == ElementStatus.Neu ? wkat.Status : ElementStatus.Geaendert;
         }
 
         /// <summary>
