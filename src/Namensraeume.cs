@@ -25,6 +25,26 @@ namespace ElvoNex.Tools
 {
 }
 
+namespace ElvoNex.Globaledefinitionen
+{
+}
+
+namespace ElvoNex.Implementationen.EDI
+{
+}
+
+namespace ElvoNex.Implementationen.Exporte.DocumentExporters.ExcelExport
+{
+}
+
+namespace ElvoNex.Implementationen.Exporte.DocumentExporters.PdfExport
+{
+}
+
+namespace ImplementationenGlobaleDefinitionen.Edifact_Import
+{
+}
+
 namespace ElvoNex.Backend.Tools
 {
 }
