@@ -5,6 +5,18 @@ namespace ElvoNex.Backend.Datenzugriff
 {
 }
 
+namespace ElvoNex.Implementationen.WebKatalog.Backend
+{
+}
+
+namespace ElvoNex.Globaledefinitionen.WebKatalog.Backend
+{
+}
+
+namespace ElvoNex.GlobaleDefinitionen.Wawi.Interfaces
+{
+}
+
 namespace ElvoNex.GlobaleDefinitionen.WebService
 {
 }

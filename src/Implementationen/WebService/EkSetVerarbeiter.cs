@@ -176,7 +176,7 @@ namespace ElvoNex.Implementationen.WebService
             new Filterkriterium
             {
                Filtertyp = Filtertyp.UND,
-               Operator = "=",
+               Operator = Operator.Gleich,
                Tabellenfeld = "wftp_typ",
                Wert = (byte)2
             }

@@ -28,7 +28,7 @@ namespace ElvoNex.Implementationen.WebService.CsvImport
     {
       // The result is the Edifact transfer path plus a CSV subfolder, for example "C:\Transfer"
       // becomes "C:\Transfer\CSV".
-      return _ApplicationSettings.TransferPfadFuerEdifact() + "\\CSV";
+      return System.IO.Path.Combine(_ApplicationSettings.TransferPfadFuerEdifact(), "CSV");
     }
 
     protected override List<Filterkriterium> _ErstelleWftpFilter()
