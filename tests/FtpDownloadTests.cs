@@ -10,13 +10,13 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
-    /// The FTP downloads against the stand-in stubs/ftp-server.sh (127.0.0.1:2121, root
-    /// /tmp/backend-ftp/root) and the test database.
+    /// The FTP downloads against the stand-in stubs/ftp-start.sh (127.0.0.1:2121, root
+    /// /tmp/backend-ftp) and the test database.
     /// </summary>
     [Collection("Datenbank")]
     public class FtpDownloadTests
     {
-        private const string FtpWurzel = "/tmp/backend-ftp/root";
+        private const string FtpWurzel = "/tmp/backend-ftp";
         private readonly ServerParameter _Parameter = new ServerParameter { Mandant = 1, Editor = 7, UserId = "test" };
         private readonly string _Ziel = Path.Combine(Path.GetTempPath(), "backend-tests", "ftp-ziel");
 
