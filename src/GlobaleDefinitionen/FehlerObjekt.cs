@@ -65,6 +65,12 @@ namespace GlobaleDefinitionen
             Fehlermeldungen.Add(new Fehler { Fehlermeldung = fehlermeldung });
         }
 
+        /// <summary>Fügt die mit den Werten formatierte Meldung an; ohne Werte (null) die Meldung selbst.</summary>
+        public void Add(string fehlermeldung, params object[] werte)
+        {
+            Add(werte == null ? fehlermeldung : string.Format(fehlermeldung, werte));
+        }
+
         public void AddRange(FehlerObjekt fehlerObjekt)
         {
             if (fehlerObjekt != null && fehlerObjekt.Fehlermeldungen != null)

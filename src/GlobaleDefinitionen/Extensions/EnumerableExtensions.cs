@@ -20,5 +20,14 @@ namespace GlobaleDefinitionen.Extensions
                 aktion(element);
             }
         }
+
+        /// <summary>Hängt die Elemente der Folge an die Liste an.</summary>
+        public static void AddRange<T>(this IList<T> liste, IEnumerable<T> elemente)
+        {
+            foreach (T element in elemente)
+            {
+                liste.Add(element);
+            }
+        }
     }
 }

@@ -13,5 +13,11 @@ namespace GlobaleDefinitionen.Extensions
         {
             return text == null || text.Length <= laenge ? text : text.Substring(0, laenge);
         }
+
+        /// <summary>Die ersten <paramref name="laenge"/> Zeichen, wie <see cref="KuerzeAuf"/>.</summary>
+        public static string Left(this string text, int laenge)
+        {
+            return text.KuerzeAuf(laenge);
+        }
     }
 }

@@ -34,8 +34,7 @@ namespace ElvoNex.Implementationen.WebService
             try
             {
                 _Fehler = _DownloadAufbereiter.Download(serverparameter);
-                // Download errors stop the job before the import. The log entry is also written
-                // again after the try block.
+                // Download errors stop the job before the import.
                 if (_Fehler.HatFehler())
                 {
                     _SchreibeLogeintrag(serverparameter);
@@ -45,7 +44,6 @@ namespace ElvoNex.Implementationen.WebService
                 // Import errors are added to the download result, so both appear in one error
                 // object.
                 _Fehler.AddRange(_CsvLangtextImportierer.Importiere(serverparameter));
-                _SchreibeLogeintrag(serverparameter);
             }
             catch (Exception e)
             {

@@ -213,10 +213,9 @@ namespace ElvoNex.Implementationen.WebService.CsvImport
             {
                 if (!string.IsNullOrWhiteSpace(wert))
                 {
-                    // Dots are turned into commas so that "12.50" parses under a comma-decimal
-                    // culture. Convert.ToDecimal uses the current culture. A failure adds an error
-                    // and gives null.
-                    pripWert = Convert.ToDecimal(wert.Replace(".", ","));
+                    // Dots are turned into commas so that "12.50" parses under the comma-decimal
+                    // culture de-DE. A failure adds an error and gives null.
+                    pripWert = Convert.ToDecimal(wert.Replace(".", ","), System.Globalization.CultureInfo.GetCultureInfo("de-DE"));
                 }
             }
             catch (Exception ex)
