@@ -1,3 +1,5 @@
+using System.Configuration;
+
 namespace GlobaleDefinitionen
 {
     /// <summary>
@@ -7,5 +9,11 @@ namespace GlobaleDefinitionen
     {
         /// <summary>Die Datenbank, für die die SQL-Statements gewählt werden.</summary>
         public static DatenbankVerbindung DbVerbindung = DatenbankVerbindung.MySql;
+
+        /// <summary>
+        /// Die Verkaufsländer, deren Kataloge angenommen werden, z.B. "DE,AT,CH" (appSetting
+        /// Laenderkennzeichen); leer nimmt jedes an.
+        /// </summary>
+        public static string Laenderkennzeichen = ConfigurationManager.AppSettings["Laenderkennzeichen"];
     }
 }

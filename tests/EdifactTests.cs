@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Linq;
+using ElvoNex.Implementationen.Edifact;
+using ElvoNex.Implementationen.Edifact.Import;
+using Xunit;
+
+namespace Backend.Tests
+{
+    public class EdifactTests
+    {
+        internal static string Beispiel(string name)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Edifact", name);
+        }
+
+        [Fact]
+        public void ZerlegtMitDenZeichenAusUnaUndDemFreigabezeichen()
+        {
+            var segmente = EdifactZerleger.Zerlege("UNA|*,! #\r\nUNB*UNOC|3*A#\r\nIMD*F*35*||91|5-Pocket!| Jeans!!!#!*x#\nFOO#");
+
+            Assert.Equal(new[] { SegmentTyp.Una, SegmentTyp.Unb, SegmentTyp.Imd, SegmentTyp.Unbekannt }, segmente.Select(s => s.Typ).ToArray());
+            var imd = segmente[2];
+            Assert.Equal("IMD", imd.ErmittleWert(0, 0));
+            Assert.Null(imd.ErmittleWert(3, 0));
+            Assert.Equal("91", imd.ErmittleWert(3, 2));
+            Assert.Equal("5-Pocket| Jeans!#*x", imd.ErmittleWert(3, 3));
+            Assert.Null(imd.ErmittleWert(3, 4));
+            Assert.Null(imd.ErmittleWert(9, 0));
+            Assert.Equal("IMD*F*35*||91|5-Pocket!| Jeans!!!#!*x", imd.ToString());
+            Assert.Throws<InvalidDataException>(() => EdifactZerleger.Zerlege("UNB+UNOC:3'UNH+1"));
+        }
+
+        [Fact]
+        public void WandeltDieDatumsformate()
+        {
+            Assert.Equal(new DateTime(2024, 2, 1), Datumskonvertierung.Konvertiere("20240201", 102));
+            Assert.Equal(new DateTime(2024, 2, 1, 10, 30, 0), Datumskonvertierung.Konvertiere("202402011030", 203));
+            Assert.Equal(new DateTime(2024, 2, 1), Datumskonvertierung.Konvertiere("20240201-20240331", 718));
+            Assert.Equal(new DateTime(2024, 3, 31), Datumskonvertierung.Konvertiere("20240331", 718));
+            Assert.Equal(new DateTime(2024, 1, 15, 10, 30, 0), Datumskonvertierung.Konvertiere("240115", "1030"));
+            Assert.Equal(new DateTime(2024, 1, 15, 10, 30, 0), Datumskonvertierung.Konvertiere("20240115", "1030"));
+            Assert.Throws<InvalidDataException>(() => Datumskonvertierung.Konvertiere("20240201", 0));
+        }
+
+        [Theory]
+        [InlineData("DCC_PRICAT_20240115.edi", "DccPricat")]
+        [InlineData("DE_ECC_PRICAT_20240115.edi", "EccPricat")]
+        [InlineData("FUN_PRICAT_20240115.edi", "FunPricat")]
+        [InlineData("VED_PRICAT_20240115.edi", "VedPricat")]
+        [InlineData("DCC_PRICATSORT_20240115.edi", "DccPricatSort")]
+        [InlineData("DE_ECC_PRICATSORT_20240115.edi", "EccPricatSort")]
+        public void WaehltDenWandlerNachDemInhalt(string datei, string schluessel)
+        {
+            var segmente = EdifactZerleger.Zerlege(File.ReadAllText(Beispiel(datei)));
+
+            Assert.Equal(schluessel, EdifactWandlerSchluessel.Ermittle(segmente, datei));
+        }
+    }
+}
