@@ -1,13 +1,15 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ServiceModel;
+using ElvoNex.Datenzugriff;
 
 namespace GlobaleDefinitionen
 {
     /// <summary>
-    /// Die Operationen, die jeder Service über einer Tabelle anbietet.
+    /// Die Operationen, die jeder Service über einer Tabelle anbietet; im Vertrag heißen sie
+    /// IServiceBasis/HoleAlle usw.
     /// </summary>
-    [ServiceContract]
+    [ServiceContract(Name = "IServiceBasis")]
     public interface IServiceBasis<T>
     {
         [OperationContract]
@@ -21,5 +23,8 @@ namespace GlobaleDefinitionen
 
         [OperationContract]
         FehlerObjekt SpeichereListe(ServerParameter serverParameter, IList<T> elemente);
+
+        /// <summary>Bindet den Service an den Zugang (die Transaktion) des Aufrufers; nur im Prozess.</summary>
+        void InitialisiereImplementation(IDbZugriff dbZugriff);
     }
 }
