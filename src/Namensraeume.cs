@@ -56,3 +56,19 @@ namespace ElvoNex.Implementationen.Exporte.DocumentExporters.PdfExport
 namespace ImplementationenGlobaleDefinitionen.Edifact_Import
 {
 }
+
+namespace ElvoNex.Tools.Extensions
+{
+}
+
+namespace ElvoNex.Implementationen.Edifact.BasisInterfaces
+{
+}
+
+namespace ElvoNex.Globaledefinitionen.WebKatalog.Backend.Definitionen
+{
+}
+
+namespace GlobaleDefinitionen.Backend.Logging
+{
+}

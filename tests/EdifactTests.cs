@@ -1,8 +1,12 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using ElvoNex.Implementationen.Edifact;
 using ElvoNex.Implementationen.Edifact.Import;
+using ElvoNex.Implementationen.WebService.PricatImport;
+using GlobaleDefinitionen;
+using Implementationen;
 using Xunit;
 
 namespace Backend.Tests
@@ -55,6 +59,41 @@ namespace Backend.Tests
             var segmente = EdifactZerleger.Zerlege(File.ReadAllText(Beispiel(datei)));
 
             Assert.Equal(schluessel, EdifactWandlerSchluessel.Ermittle(segmente, datei));
+        }
+
+        private class PricatSpeicher : IPricatService, IFabrik
+        {
+            public readonly List<Pricat> Kataloge = new List<Pricat>();
+
+            public FehlerObjekt Speichere(ServerParameter parameter, Pricat pricat)
+            {
+                Kataloge.Add(pricat);
+                return new FehlerObjekt();
+            }
+
+            public T Erzeuge<T>() where T : class => null;
+
+            public T Erzeuge<T>(object schluessel) where T : class
+            {
+                return new ElvoNex.Implementationen.WebService.PricatImport.DCC.PricatWandler(
+                    new ElvoNex.Implementationen.WebService.PricatImport.DCC.PricatSegmentWandlerFabrik(), this, new PricatDatenErmittler()) as T;
+            }
+        }
+
+        [Fact]
+        public void FehlerInDerNachrichtMachenDieDateiFehlerhaftUndDerKatalogBleibt()
+        {
+            string datei = Path.Combine(Path.GetTempPath(), "DCC_FEHLER.edi");
+            File.WriteAllText(datei, File.ReadAllText(Beispiel("DCC_PRICAT_20240115.edi")).Replace("UNT+42", "UNT+41").Replace("DTM+63:", "DTM+99:"));
+            var speicher = new PricatSpeicher();
+
+            var fehler = Assert.Throws<InvalidDataException>(() =>
+                new EdifactDateiImportierer(new DateiBasisOperationen(), new VerzeichnisBasisOperationen(), speicher).Importiere(new ServerParameter(), datei));
+
+            Assert.Contains("(gemeldet 41, gezählt 42)", fehler.Message);
+            Assert.Contains("DatumsArt im Dtm-Segment fehlerhaft : 99", fehler.Message);
+            Assert.Equal(2, speicher.Kataloge.Single().Positionen.Count);
+            Assert.Equal("DCC_FEHLER.edi", speicher.Kataloge[0].Kopf.prik_dateiname);
         }
     }
 }

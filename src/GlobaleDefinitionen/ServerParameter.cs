@@ -20,5 +20,9 @@ namespace GlobaleDefinitionen
         /// <summary>Benutzerkennung für die Protokollierung.</summary>
         [DataMember]
         public string UserId { get; set; }
+
+        /// <summary>Die Installation gehört zu Selviro: Katalognummern verlieren ihre laufende Nummer.</summary>
+        [DataMember]
+        public bool IposSelviro { get; set; }
     }
 }

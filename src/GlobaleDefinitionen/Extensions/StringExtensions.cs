@@ -19,5 +19,18 @@ namespace GlobaleDefinitionen.Extensions
         {
             return text.KuerzeAuf(laenge);
         }
+
+        /// <summary>Der Teil nach dem letzten <paramref name="trenner"/>, oder der ganze Text ohne ihn.</summary>
+        public static string LastPartUsingSeparator(this string text, string trenner)
+        {
+            int stelle = text.LastIndexOf(trenner, System.StringComparison.Ordinal);
+            return stelle < 0 ? text : text.Substring(stelle + trenner.Length);
+        }
+
+        /// <summary>Der Text ohne <paramref name="ende"/> am Ende, wenn er darauf endet.</summary>
+        public static string EntferneAmEnde(this string text, string ende)
+        {
+            return text.EndsWith(ende, System.StringComparison.Ordinal) ? text.Substring(0, text.Length - ende.Length) : text;
+        }
     }
 }

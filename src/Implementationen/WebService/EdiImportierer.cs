@@ -146,7 +146,7 @@ namespace ElvoNex.Implementationen.WebService
                 new Filterkriterium()
                 {
                     Filtertyp = Filtertyp.Equal,
-                    Operator = "=",
+                    Operator = Operator.Gleich,
                     Tabellenfeld = "prsk_dateiname",
                     Wert = dateiName
                 },
@@ -160,7 +160,7 @@ namespace ElvoNex.Implementationen.WebService
                 new Filterkriterium()
                 {
                     Filtertyp = Filtertyp.Equal,
-                    Operator = "=",
+                    Operator = Operator.Gleich,
                     Tabellenfeld = "prik_dateiname",
                     Wert = dateiName
                 },

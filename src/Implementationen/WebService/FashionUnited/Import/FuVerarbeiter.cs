@@ -151,7 +151,8 @@ namespace ElvoNex.Implementationen.WebService.FashionUnited.Import
                 int lfdNr = 1;
                 // Line numbers start again at 1 for each catalogue, e.g. three rows become 1, 2
                 // and 3.
-                katalog.Positionen.Each(prip => prip.prip_key_prip = lfdNr++);
+                katalog.Kopf.prik_mandant = _ServerParameter.Mandant;
+                katalog.Positionen.Each(prip => { prip.prip_key_prip = lfdNr++; prip.prip_mandant = _ServerParameter.Mandant; });
                 // Errors are collected, so one failing catalogue does not stop the others from
                 // being saved; they are only logged, not thrown.
                 fehler.AddRange(_PricatImplementation.Speichere(_ServerParameter, katalog));

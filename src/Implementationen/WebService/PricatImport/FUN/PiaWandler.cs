@@ -109,8 +109,8 @@ namespace ElvoNex.Implementationen.WebService.PricatImport.FUN
             {
                 // Unlike the other converters, this log entry carries the user id from the server
                 // parameters.
-                global::GlobaleDefinitionen.Backend.Logging.LogSchreiber.SchreibeLogEintrag(
-                    global::GlobaleDefinitionen.Backend.Logging.LogLevel.Fehler, ex.Message, this._EdifactDaten.ServerParameter.UserId,
+                LogSchreiber.SchreibeLogEintrag(
+                    LogLevel.Fehler, ex.Message, this._EdifactDaten.ServerParameter.UserId,
                     "Pricatimport", ex);
             }
         }
@@ -152,8 +152,8 @@ namespace ElvoNex.Implementationen.WebService.PricatImport.FUN
         /// </summary>
         private void _SchreibeLogeintrag()
         {
-            global::GlobaleDefinitionen.Backend.Logging.LogSchreiber.SchreibeLogEintrag(
-                    global::GlobaleDefinitionen.Backend.Logging.LogLevel.Fehler,
+            LogSchreiber.SchreibeLogEintrag(
+                    LogLevel.Fehler,
                     "FUN.PiaWandler: Keine Verarbeitung fuer ID \"" + _CodeId +
                                                "\" mit Code \"" + _Feld1Code + "\" implementiert", null, "Pricatimport", null);
         }

@@ -24,7 +24,7 @@ namespace ElvoNex.Implementationen.WebService.PricatImport.FUN
 			}
 			catch (Exception igEx)
 			{
-				global::GlobaleDefinitionen.LogSchreiber.SchreibeLogEintrag(global::GlobaleDefinitionen.LogLevel.LogLevelFehler, igEx.Message, null, "Pricatimport");
+				LogSchreiber.SchreibeLogEintrag(LogLevel.LogLevelFehler, igEx.Message, null, "Pricatimport");
 			}
 		}
 

@@ -47,7 +47,7 @@ namespace ElvoNex.Implementationen.WebService.PricatImport.VED
 			}
 			catch (Exception igEx)
 			{
-				global::GlobaleDefinitionen.LogSchreiber.SchreibeLogEintrag(global::GlobaleDefinitionen.LogLevel.LogLevelFehler, igEx.Message, null, "Pricatimport");
+				LogSchreiber.SchreibeLogEintrag(LogLevel.LogLevelFehler, igEx.Message, null, "Pricatimport");
 			}
 		}
 
