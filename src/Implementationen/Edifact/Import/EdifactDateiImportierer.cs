@@ -74,6 +74,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
                 else if (!inNachricht)
                 {
                     // UNZ and anything else between messages belong to no message.
+                    continue;
                 }
                 else if (kopf != null && segment.Typ != SegmentTyp.Lin && segment.Typ != SegmentTyp.Unt)
                 {
