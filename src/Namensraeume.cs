@@ -5,6 +5,18 @@ namespace ElvoNex.Backend.Datenzugriff
 {
 }
 
+namespace ElvoNex.Implementationen.WebKatalog.Backend
+{
+}
+
+namespace ElvoNex.Globaledefinitionen.WebKatalog.Backend
+{
+}
+
+namespace ElvoNex.GlobaleDefinitionen.Wawi.Interfaces
+{
+}
+
 namespace ElvoNex.GlobaleDefinitionen.WebService
 {
 }
@@ -42,6 +54,22 @@ namespace ElvoNex.Implementationen.Exporte.DocumentExporters.PdfExport
 }
 
 namespace ImplementationenGlobaleDefinitionen.Edifact_Import
+{
+}
+
+namespace ElvoNex.Tools.Extensions
+{
+}
+
+namespace ElvoNex.Implementationen.Edifact.BasisInterfaces
+{
+}
+
+namespace ElvoNex.Globaledefinitionen.WebKatalog.Backend.Definitionen
+{
+}
+
+namespace GlobaleDefinitionen.Backend.Logging
 {
 }
 

@@ -21,7 +21,8 @@ namespace GlobaleDefinitionen
         [DataMember]
         public string UserId { get; set; }
 
-        /// <summary>Jeder Katalog wird mit dem Verkaufsland "EU" übernommen.</summary>
+        /// <summary>Die Installation gehört zu Selviro: Katalognummern verlieren ihre laufende Nummer, jeder
+        /// Katalog wird mit dem Verkaufsland "EU" in den Webkatalog übernommen.</summary>
         [DataMember]
         public bool IposSelviro { get; set; }
     }
