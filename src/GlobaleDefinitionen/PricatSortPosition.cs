@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GlobaleDefinitionen
 {
@@ -9,5 +10,11 @@ namespace GlobaleDefinitionen
     {
         public Prss Sortiment { get; set; }
         public IList<Prsp> Positionen { get; set; }
+
+        /// <summary>Die Summe der Mengen der Positionen.</summary>
+        public short Gesamtmenge
+        {
+            get { return (short)Positionen.Sum(position => position.prsp_menge); }
+        }
     }
 }

@@ -77,6 +77,11 @@ namespace GlobaleDefinitionen
         public string prip_vertriebsstatus { get; set; }
         public sbyte prip_status { get; set; }
 
+        /// <summary>Nicht gespeichert: die Position ist Komponente eines Displays des Katalogs.</summary>
+        public bool prip_displaykomponente { get; set; }
+        /// <summary>Nicht gespeichert: die Herstellerartikelnummern der Displays, zu denen die Komponente gehört.</summary>
+        public string prip_herstartnr_displayartikel { get; set; }
+
         public ElementStatus Status { get; set; }
     }
 }
