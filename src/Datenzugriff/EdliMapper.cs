@@ -70,7 +70,7 @@ namespace ElvoNex.Datenzugriff
             element.edli_status = _ErmittleWert<byte>(datensatz, "edli_status");
             // Marks the object as already stored, so saving it afterwards goes through the update
             // rather than the insert.
-            element.Status = ElementStatus.Geaendert;
+            element.Status = ElementStatus.Bestehend;
             return element;
         }
 

@@ -9,7 +9,6 @@ namespace GlobaleDefinitionen
         /// <summary>So aus der Datenbank gelesen, nicht bearbeitet.</summary>
         Geladen = 0,
         Unchanged = Geladen,
-        Bestehend = Geladen,
         Bereit = Geladen,
         Unveraendert = Geladen,
         Unbearbeitet = Geladen,
@@ -28,8 +27,9 @@ namespace GlobaleDefinitionen
         Angelegt = Neu,
         NochNichtVorhanden = Neu,
 
-        /// <summary>Gelesen und geändert.</summary>
+        /// <summary>Gelesen und geändert, oder als bestehend markiert: Speichern ändert den Datensatz.</summary>
         Geaendert = 2,
+        Bestehend = Geaendert,
         Verändert = Geaendert,
         Editiert = Geaendert,
 
