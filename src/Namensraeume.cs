@@ -72,3 +72,11 @@ namespace ElvoNex.Globaledefinitionen.WebKatalog.Backend.Definitionen
 namespace GlobaleDefinitionen.Backend.Logging
 {
 }
+
+namespace ElvoNex.Backend.Tools
+{
+}
+
+namespace ElvoNex.Implementationen.Artikelverwaltung.Implementationen
+{
+}
