@@ -28,7 +28,7 @@ namespace ElvoNex.Datenzugriff.WebService
         {
             // The base class uses this name as the procedure to execute, so it must match the
             // procedure's name in the database.
-            _SpAufruf = "[dbo].aktualisiere_schaufensterartikel";
+            _SpAufruf = "dbo.aktualisiere_schaufensterartikel";
         }
 
         protected override IDataParameter[] _ErzeugeParameter(ServerParameter serverParameter, IBuchungsparameterSchaufensterAktualisierer buchungsparameter)

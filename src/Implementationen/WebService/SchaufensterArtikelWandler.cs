@@ -4,7 +4,7 @@ namespace ElvoNex.Implementationen.WebService
     using System.Linq;
     using ElvoNex.Datenzugriff.WebService;
     using ElvoNex.GlobaleDefinitionen.WebService.Schaufenster;
-    using Implementationen.WebService.Schaufenster;
+    using ElvoNex.Implementationen.WebService.Schaufenster;
 
     /// <summary>
     /// Turns one article into one booking parameter per barcode, with the other fields copied into
