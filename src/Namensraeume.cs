@@ -5,6 +5,18 @@ namespace ElvoNex.Backend.Datenzugriff
 {
 }
 
+namespace ElvoNex.Implementationen.WebKatalog.Backend
+{
+}
+
+namespace ElvoNex.Globaledefinitionen.WebKatalog.Backend
+{
+}
+
+namespace ElvoNex.GlobaleDefinitionen.Wawi.Interfaces
+{
+}
+
 namespace ElvoNex.GlobaleDefinitionen.WebService
 {
 }
@@ -22,5 +34,41 @@ namespace Implementationen.Datenbankzugriff
 }
 
 namespace ElvoNex.Tools
+{
+}
+
+namespace ElvoNex.Globaledefinitionen
+{
+}
+
+namespace ElvoNex.Implementationen.EDI
+{
+}
+
+namespace ElvoNex.Implementationen.Exporte.DocumentExporters.ExcelExport
+{
+}
+
+namespace ElvoNex.Implementationen.Exporte.DocumentExporters.PdfExport
+{
+}
+
+namespace ImplementationenGlobaleDefinitionen.Edifact_Import
+{
+}
+
+namespace ElvoNex.Tools.Extensions
+{
+}
+
+namespace ElvoNex.Implementationen.Edifact.BasisInterfaces
+{
+}
+
+namespace ElvoNex.Globaledefinitionen.WebKatalog.Backend.Definitionen
+{
+}
+
+namespace GlobaleDefinitionen.Backend.Logging
 {
 }
