@@ -1,11 +1,12 @@
 namespace GlobaleDefinitionen
 {
     /// <summary>
-    /// Herkunft eines Katalogs, wie sie in wkat_herkunft steht.
+    /// Herkunft eines Katalogs, wie sie in wkat_herkunft steht; die Werte sind die von
+    /// <see cref="ElvoNex.Implementationen.WebService.WkatHerkunft"/>.
     /// </summary>
     public enum EdifactNachrichtenHerkunft
     {
         /// <summary>Interner Katalog (BTE).</summary>
-        Intern = 1
+        Intern = ElvoNex.Implementationen.WebService.WkatHerkunft.Bte
     }
 }

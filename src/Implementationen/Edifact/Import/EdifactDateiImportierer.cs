@@ -21,7 +21,7 @@ namespace ElvoNex.Implementationen.Edifact.Import
         private FehlerObjekt _Fehler;
 
         public EdifactDateiImportierer()
-            : this(new DateiBasisOperationen(), new VerzeichnisBasisOperationen(), new EdifactWandlerFabrik())
+            : this(new DateiBasisOperationen(), new VerzeichnisBasisOperationen(), new WebServiceFabrik())
         {
         }
 
