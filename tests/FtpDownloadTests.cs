@@ -110,8 +110,8 @@ namespace Backend.Tests
             _FuehreAus(new CsvDownloadTaskAusfuehrer());
 
             Assert.Equal(new[] { "preise_20240105.OLD" }, _Dateien(Path.Combine(Transfer, "CSV")));
-            Assert.Equal("preise_20240105.txt", Datenbank.Wert("SELECT prik_dateiname FROM prik WHERE prik_gln_hersteller = '4000000000017' AND prik_status_verarbeitung = 0"));
-            Assert.Equal(25m, Datenbank.Wert("SELECT SUM(prip_ek_brutto) FROM prip JOIN prik ON prik_key_prik = prip_key_prik WHERE prik_gln_hersteller = '4000000000017'"));
+            Assert.Equal("preise_20240105.txt", Datenbank.Wert("SELECT prik_dateiname FROM prik WHERE prik_gln_hersteller = '4000000000017' AND prik_status_verarbeitung = 0 AND prik_mandant = 1"));
+            Assert.Equal(25m, Datenbank.Wert("SELECT SUM(prip_ek_brutto) FROM prip JOIN prik ON prik_key_prik = prip_key_prik WHERE prik_gln_hersteller = '4000000000017' AND prip_mandant = 1"));
             Assert.Equal("42,5", Datenbank.Wert("SELECT MAX(prip_lief_groesse) FROM prip WHERE prip_gln_hersteller = '4000000000017'"));
         }
 

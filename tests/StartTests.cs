@@ -6,7 +6,7 @@ namespace Backend.Tests
 {
     /// <summary>
     /// The task start: a task named on the command line runs through WebServiceFabrik; a name that
-    /// is not a task is refused.
+    /// is not a task or a last run that is not a date is refused.
     /// </summary>
     [Collection("Datenbank")]
     public class StartTests
@@ -31,6 +31,7 @@ namespace Backend.Tests
             Assert.Equal(2, Programm.Main(new[] { "Gibtsnicht" }));
             Assert.Equal(2, Programm.Main(new[] { "UnbekannterTask" }));
             Assert.Equal(2, Programm.Main(new string[0]));
+            Assert.Equal(2, Programm.Main(new[] { "WsDatenEntfernen", "13.12.2026" }));
         }
     }
 }

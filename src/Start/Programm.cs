@@ -23,10 +23,13 @@ namespace ElvoNex.Start
                     string.Join(", ", Enum.GetNames(typeof(Tasks)).Where(n => n != Tasks.UnbekannterTask.ToString())));
                 return 2;
             }
-            DateTime? letzteAusfuehrung = argumente.Length > 1
-                ? DateTime.Parse(argumente[1], CultureInfo.InvariantCulture)
-                : (DateTime?)null;
-            return FuehreAus(task, letzteAusfuehrung) ? 0 : 1;
+            DateTime datum = default(DateTime);
+            if (argumente.Length > 1 && !DateTime.TryParse(argumente[1], CultureInfo.InvariantCulture, DateTimeStyles.None, out datum))
+            {
+                Console.Error.WriteLine("Die letzte Ausführung '{0}' ist kein Datum (z.B. 2026-12-01 oder 2026-12-01T06:00).", argumente[1]);
+                return 2;
+            }
+            return FuehreAus(task, argumente.Length > 1 ? datum : (DateTime?)null) ? 0 : 1;
         }
 
         /// <summary>Führt den Task so aus, wie der Start es tut, und gibt ExportErfolgreich zurück.</summary>

@@ -16,7 +16,9 @@ namespace ElvoNex.Implementationen.WebService.CsvImport
             // The date is set again on each call, so one instance does not keep the year of an
             // earlier run.
             this._Datum = new DateTime(DateTime.Now.Year, 1, 1);
-            return this._ErstelleKopf(zeile, kundenGln, dateiname, serverParameter.Editor);
+            var kopf = this._ErstelleKopf(zeile, kundenGln, dateiname, serverParameter.Editor);
+            kopf.prik_mandant = serverParameter.Mandant;
+            return kopf;
         }
 
         private Prik _ErstelleKopf(CsvPripZeile zeile, string kundenGln, string dateiname, short editor)

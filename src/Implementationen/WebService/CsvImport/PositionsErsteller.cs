@@ -37,6 +37,8 @@ namespace ElvoNex.Implementationen.WebService.CsvImport
                         continue;
                     }
 
+                    position.prip_mandant = serverParameter.Mandant;
+
                     this.Positionen.Add(position);
                     lfdnr++;
                 }
