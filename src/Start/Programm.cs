@@ -38,6 +38,7 @@ namespace ElvoNex.Start
             var parameter = new ServerParameter
             {
                 Mandant = byte.Parse(ConfigurationManager.AppSettings["Mandant"] ?? "1", CultureInfo.InvariantCulture),
+                IposSelviro = bool.Parse(ConfigurationManager.AppSettings["IposSelviro"] ?? "false"),
                 UserId = IpOsApp.AnwenderNummer
             };
             var ausfuehrer = new WebServiceFabrik().Erzeuge<ITaskAusfuehrer>(task);
