@@ -29,10 +29,9 @@ namespace ElvoNex.Datenzugriff
         public IDataReader ErstelleReader(ServerParameter serverParameter, string sql, IDataParameter[] parameter)
         {
             IDbCommand befehl = _ErstelleBefehl(sql, parameter, CommandType.Text);
-            var zugriff = _DbZugriff as DbZugriff;
             try
             {
-                return befehl.ExecuteReader(zugriff == null ? CommandBehavior.Default : zugriff.LeserVerhalten);
+                return befehl.ExecuteReader(_DbZugriff.LeserVerhalten);
             }
             catch
             {

@@ -18,5 +18,8 @@ namespace ElvoNex.Datenzugriff
 
         /// <summary>Schließt die Verbindung eines Befehls, der keinen Leser geöffnet hat.</summary>
         void BeendeBefehl(IDbCommand befehl);
+
+        /// <summary>Ein Leser schließt die Verbindung des Befehls mit sich, wenn sie dem Befehl gehört.</summary>
+        CommandBehavior LeserVerhalten { get; }
     }
 }
