@@ -1,5 +1,5 @@
 -- Size ranges (Größengänge): one row per size of a range, with its print size and its position in
--- the range. Read by FrggMapper (issue 6: size-range search and position references).
+-- the range. Read by FrggMapper (size-range search and position references).
 CREATE TABLE frgg (
   frgg_gg           VARCHAR(20) NOT NULL DEFAULT '',
   frgg_druckgroesse VARCHAR(20) NOT NULL DEFAULT '',

@@ -686,7 +686,7 @@ CREATE TABLE wknd (
   wknd_IstSabu  TINYINT(1)       NOT NULL DEFAULT 0,
   wknd_Bte      TINYINT(1)       NOT NULL DEFAULT 0,
   wknd_token    VARCHAR(255)     NULL,
-  wknd_passwort VARCHAR(255)     NULL, -- only written (INSERT binds the token here)
+  wknd_passwort VARCHAR(255)     NULL,
   PRIMARY KEY (wknd_iln)
 );
 

@@ -54,7 +54,7 @@ namespace Backend.Tests
                 new Filterkriterium { Filtertyp = Filtertyp.Datum, Operator = Operator.GroesserGleich, Tabellenfeld = "e", Wert = new DateTime(2026, 1, 1) }
             }, 3);
 
-            Assert.Equal("a <> @FP3 AND (b = @FP4 OR b = @FP5) AND c IN (@FP6, @FP7) AND d IS NULL AND e >= @FP8", wandler.WhereStatement);
+            Assert.Equal("a <> @FP3 AND (b = @FP4 OR b = @FP5) AND c IN (@FP6_0, @FP6_1) AND d IS NULL AND e >= @FP7", wandler.WhereStatement);
             Assert.Equal(new object[] { 1, "x", "y", "2", "3", new DateTime(2026, 1, 1) }, wandler.Parameterliste.Values.ToArray());
         }
 

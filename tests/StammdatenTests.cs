@@ -71,6 +71,7 @@ namespace Backend.Tests
 
             var konto = service.ErstelleNeuesElement(_Parameter);
             konto.wmkt_login = "shop@example.test";
+            konto.wmkt_adresse = "info@example.test";
             konto.wmkt_passwort_entschluesselt = "geheim";
             konto.wmkt_passwort = "geheim";
             konto.wmkt_mailserververbindungsart = 1;
@@ -83,7 +84,8 @@ namespace Backend.Tests
             Assert.Equal(1, konto.wmkt_key_wmkt);
             Assert.Equal(2, abruf.wmkt_key_wmkt);
             Assert.NotEqual("geheim", (string)Datenbank.Wert("SELECT wmkt_passwort FROM wmkt WHERE wmkt_key_wmkt = 1"));
-            Assert.Equal("geheim", service.HoleEmailKontodatenMitEntschluesseltemKennwortFuer(_Parameter, 1).wmkt_passwort_entschluesselt);
+            var gelesen = service.HoleEmailKontodatenMitEntschluesseltemKennwortFuer(_Parameter, 1);
+            Assert.Equal(new[] { "shop@example.test", "info@example.test", "geheim" }, new[] { gelesen.wmkt_login, gelesen.wmkt_adresse, gelesen.wmkt_passwort_entschluesselt });
             Assert.Equal("shop@example.test", service.HoleEmailKontodatenFuer(_Parameter, 1).wmkt_login);
             Assert.Equal(1, Assert.Single(service.HoleAlleMailkontenFuerSmtpVersand(_Parameter)).wmkt_key_wmkt);
             Assert.Equal(2, Assert.Single(service.HoleAlleMailkontenFuerMailAbruf(_Parameter)).wmkt_key_wmkt);

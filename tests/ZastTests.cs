@@ -89,6 +89,20 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void SucheMitEanListeUndLieferantFiltertBeides()
+        {
+            Datenbank.Ausfuehren("INSERT INTO wkat (wkat_key_wkat, wkat_gln, wkat_katalognr, wkat_verkaufsland, wkat_format, wkat_editdat) VALUES (2, '4000007', 'K2', 'DE', 'DCC', NOW() - INTERVAL 1 DAY);" +
+                                 "INSERT INTO wart (wart_key_wart, wart_gln, wart_artnr) VALUES (23, '4000006', 'H-23');" +
+                                 "INSERT INTO waka (waka_key_wkat, waka_key_wart, waka_key_waka, waka_artnr, waka_modell, waka_editdat) VALUES (2, 23, 13, 'L-13', 'Rock', NOW() - INTERVAL 1 DAY);" +
+                                 "INSERT INTO wagr (wagr_key_wart, wagr_ean) VALUES (23, '4000000000031')");
+            Assert.False(new ZastAktualisierungImplementation().AktualisiereZast(_Parameter).HatFehler());
+            Func<Filterkriterium> eanListe = () => new Filterkriterium { Operator = Operator.SelectIn, Tabellenfeld = "zast_ean", Wert = "'4000000000011','4000000000012','4000000000031'" };
+            Assert.Equal(new[] { 11, 13 }, _Suche(new List<Filterkriterium> { eanListe() }));
+
+            Assert.Equal(new[] { 11 }, _Suche(new List<Filterkriterium> { eanListe(), _Filter("zast_lief_gln", "4000009")[0] }));
+        }
+
+        [Fact]
         public void SucheMitGrenzeUndNurUeberDieSpeichertabellen()
         {
             var service = new ZastImplementation();

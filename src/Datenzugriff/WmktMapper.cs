@@ -68,8 +68,8 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
-        /// Same lookup, but also fills wmkt_passwort_entschluesselt. The decryption of login,
-        /// address and client id runs a second time here on top of the row hook.
+        /// Same lookup, but also fills wmkt_passwort_entschluesselt; login, address and client id
+        /// are decrypted by the row hook alone.
         /// </summary>
         public Wmkt HoleEmailKontodatenMitEntschluesseltemKennwortFuer(ServerParameter parameter, int keyWmkt)
         {
@@ -140,8 +140,6 @@ namespace ElvoNex.Datenzugriff
 
         private Wmkt _EntschluesseleVerschluesselteFelderIn(Wmkt element)
         {
-            element = _EntschluesseleVerschluesselteFelder(element);
-
             _EntschluesselePasswort(element);
 
             return element;

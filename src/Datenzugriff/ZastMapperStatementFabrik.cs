@@ -132,8 +132,8 @@ s.zast_key_wkat, s.zast_key_waka, zast.zast_bild_name, zast.zast_modell, zast.za
 
             _SqlFuerAuswahlArtikelUeberMemSuch = _ErstelleSqlFuerAuswahlArtikelUeberMemSuch();
 
-            // Every query keeps the same layout. Top only appears after the first SELECT, and the
-            // ordering placeholder only appears once, at the end. That way they apply to the
+            // Every query keeps the same layout. The ordering placeholder only appears once, at the
+            // end, and the row limit closes the whole statement. That way they apply to the
             // result of the whole UNION. The "Kurz" queries return only the keys and a few
             // columns, and they skip the join to the zast table.
             _SqlFuerAuswahlArtikelUberMemSuchKurz = @"

@@ -4,9 +4,9 @@ using System.Linq;
 namespace GlobaleDefinitionen
 {
     /// <summary>
-    /// Wandelt Filterkriterien in eine WHERE-Bedingung mit den Parametern @FP&lt;n&gt;. Die Kriterien
-    /// einer Liste werden mit AND verknüpft, die einer Gruppe (<see cref="Filterkriterium.FilterListe"/>)
-    /// mit OR.
+    /// Wandelt Filterkriterien in eine WHERE-Bedingung mit den Parametern @FP&lt;n&gt;, einer Nummer je
+    /// Kriterium; die Werte einer SelectIn-Liste heißen @FP&lt;n&gt;_&lt;i&gt;. Die Kriterien einer Liste
+    /// werden mit AND verknüpft, die einer Gruppe (<see cref="Filterkriterium.FilterListe"/>) mit OR.
     /// </summary>
     public class FilterWandler
     {
@@ -62,7 +62,7 @@ namespace GlobaleDefinitionen
                 case Operator.IstNichtNull:
                     return kriterium.Tabellenfeld + " IS NOT NULL";
                 case Operator.SelectIn:
-                    return kriterium.Tabellenfeld + " IN (" + _SelectInParameter(kriterium.Wert) + ")";
+                    return kriterium.Tabellenfeld + " IN (" + _SelectInParameter(kriterium.Wert, "@FP" + _Nummer++) + ")";
             }
 
             if (kriterium.Wert == null)
@@ -73,7 +73,7 @@ namespace GlobaleDefinitionen
             return kriterium.Tabellenfeld + _Vergleich(kriterium.Operator) + _NeuerParameter(kriterium.Wert);
         }
 
-        private string _SelectInParameter(object wert)
+        private string _SelectInParameter(object wert, string name)
         {
             var werte = wert as System.Collections.IEnumerable;
             if (wert is string || werte == null)
@@ -81,12 +81,16 @@ namespace GlobaleDefinitionen
                 // A comma list as SQL writes it: "2,3" or "'a', 'b''c'" (quoted, quotes doubled).
                 werte = (wert ?? string.Empty).ToString().Split(',').Select(w => w.Trim().Trim('\'').Replace("''", "'"));
             }
-            return string.Join(", ", werte.Cast<object>().Select(_NeuerParameter));
+            return string.Join(", ", werte.Cast<object>().Select((w, i) => _NeuerParameter(name + "_" + i, w)));
         }
 
         private string _NeuerParameter(object wert)
         {
-            string name = "@FP" + _Nummer++;
+            return _NeuerParameter("@FP" + _Nummer++, wert);
+        }
+
+        private string _NeuerParameter(string name, object wert)
+        {
             Parameterliste.Add(name, wert);
             return name;
         }

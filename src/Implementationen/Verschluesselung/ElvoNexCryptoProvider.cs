@@ -9,8 +9,8 @@ namespace Implementationen.Verschluesselung
     /// <summary>
     /// AES-Verschlüsselung mit einem Schlüssel aus der Einstellung "Verschluesselungsschluessel".
     /// Der Geheimtext ist Base64 aus einem zufälligen IV und den verschlüsselten UTF-8-Bytes;
-    /// null, Leertext und ein Text, der kein solcher Geheimtext ist (etwa ein schon entschlüsselter),
-    /// bleiben beim Entschlüsseln unverändert.
+    /// null und Leertext bleiben unverändert; ein Text, der kein solcher Geheimtext ist, lässt das
+    /// Entschlüsseln fehlschlagen.
     /// </summary>
     public class ElvoNexCryptoProvider : ICryptoProvider
     {
@@ -62,25 +62,18 @@ namespace Implementationen.Verschluesselung
             {
                 return geheimtext;
             }
-            try
+            byte[] daten = Convert.FromBase64String(geheimtext);
+            using (var aes = Aes.Create())
             {
-                byte[] daten = Convert.FromBase64String(geheimtext);
-                using (var aes = Aes.Create())
+                aes.Key = _Schluessel;
+                byte[] iv = new byte[aes.BlockSize / 8];
+                Array.Copy(daten, iv, iv.Length);
+                aes.IV = iv;
+                using (var entschluessler = aes.CreateDecryptor())
                 {
-                    aes.Key = _Schluessel;
-                    byte[] iv = new byte[aes.BlockSize / 8];
-                    Array.Copy(daten, iv, iv.Length);
-                    aes.IV = iv;
-                    using (var entschluessler = aes.CreateDecryptor())
-                    {
-                        byte[] klar = entschluessler.TransformFinalBlock(daten, iv.Length, daten.Length - iv.Length);
-                        return Encoding.UTF8.GetString(klar);
-                    }
+                    byte[] klar = entschluessler.TransformFinalBlock(daten, iv.Length, daten.Length - iv.Length);
+                    return Encoding.UTF8.GetString(klar);
                 }
-            }
-            catch (Exception ex) when (ex is FormatException || ex is ArgumentException || ex is CryptographicException)
-            {
-                return geheimtext;
             }
         }
     }

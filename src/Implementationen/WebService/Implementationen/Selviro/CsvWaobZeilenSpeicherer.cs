@@ -112,7 +112,7 @@ namespace ElvoNex.Implementationen.WebService.Implementationen.Selviro
                 var gespeichert = this._Waobliste.FirstOrDefault(x => x.waob_selviro_artnr == waob.waob_selviro_artnr);
                 // The status is set on every converted record, including unchanged ones that are
                 // then skipped.
-                waob.Status = gespeichert == null ? ElementStatus.Neu : ElementStatus.Geaendert;
+                waob.Status = gespeichert == null ? ElementStatus.Neu : ElementStatus.Bestehend;
                 if (!this._Datensatzunveraendert(waob, gespeichert))
                 {
                     this._Waobspeicherliste.Add(waob);
@@ -126,7 +126,7 @@ namespace ElvoNex.Implementationen.WebService.Implementationen.Selviro
         /// </summary>
         private bool _Datensatzunveraendert(Waob waob, Waob gespeichert)
         {
-            return waob.Status == ElementStatus.Geaendert
+            return waob.Status == ElementStatus.Bestehend
                    && waob.waob_grunddatentext == gespeichert.waob_grunddatentext
                    && waob.waob_warnhinweise == gespeichert.waob_warnhinweise;
         }
