@@ -23,9 +23,9 @@ namespace ElvoNex.Datenzugriff
 
         protected override void _DefiniereZusaetzlicheSqlStatements()
         {
-            // The short list selects only the tenant column, filtered by that same column, so each
-            // row it returns carries nothing but the tenant number.
-            _SqlSelectKurzliste = "SELECT prok_mandant FROM dbo.prok WHERE prok_mandant = @Mandant";
+            // The short list selects the full row of each record of the tenant, so each row it
+            // returns can be mapped by the full-row builder.
+            _SqlSelectKurzliste = "SELECT * FROM dbo.prok WHERE prok_mandant = @Mandant";
             // Rows of the tenant whose prok_status is below 9 count as not yet created; status 9
             // and above is excluded, so raising a record to 9 drops it from this list.
             _SqlHoleAlleNichtAngelegteKataloge = @"SELECT * FROM dbo.prok WHERE prok_mandant = @Mandant AND prok_status < 9";
