@@ -150,22 +150,29 @@ namespace ElvoNex.Datenzugriff
             // errors in place.
             this.AktuelleFehlermeldungen = null;
 
-            if (this._IstDasHolenDerTabellenInfoFehlgeschlagen())
+            try
             {
+                if (this._IstDasHolenDerTabellenInfoFehlgeschlagen())
+                {
+                    return this.AktuelleFehlermeldungen;
+                }
+
+                // Both a successful check and a non-MEMORY table return an empty error object, not
+                // null.
+                if (this._PlatzNochAusreichent())
+                {
+                    return new FehlerObjekt();
+                }
+
+                var meldung = String.Format("Tabelle {0} kommt an ihre Kapazitätsgrenze!",_Tabelle);
+                LogSchreiber.SchreibeLogEintrag(LogLevel.Error, meldung, "TabellenPruefer", "IPOS");
+                this._ErweitereAktuelleFehlermeldungenUm(meldung);
                 return this.AktuelleFehlermeldungen;
             }
-
-            // Both a successful check and a non-MEMORY table return an empty error object, not
-            // null.
-            if (this._PlatzNochAusreichent())
+            finally
             {
-                return new FehlerObjekt();
+                this._SchliesseDatenleserWennNochOffen();
             }
-
-            var meldung = String.Format("Tabelle {0} kommt an ihre Kapazitätsgrenze!",_Tabelle);
-            LogSchreiber.SchreibeLogEintrag(LogLevel.Error, meldung, "TabellenPruefer", "IPOS");
-            this._ErweitereAktuelleFehlermeldungenUm(meldung);
-            return this.AktuelleFehlermeldungen;
         }
 
         /// <summary>
@@ -267,25 +274,32 @@ namespace ElvoNex.Datenzugriff
 
             this.AktuelleFehlermeldungen = null;
 
-            if (this._IstDasHolenDerTabellenInfoFehlgeschlagen())
+            try
             {
-                return this.AktuelleFehlermeldungen;
-            }
+                if (this._IstDasHolenDerTabellenInfoFehlgeschlagen())
+                {
+                    return this.AktuelleFehlermeldungen;
+                }
 
-            // ist die Tabelle befüllt mit der aktuellen Info ist die Rückgabe erschöpft FALSE
-            // ist die Tablle leer mit der aktuellen Info ist die Rückgabe erschöpft TRUE
-            if (this._IstDieTabelleLeer())
-            {
+                // ist die Tabelle befüllt mit der aktuellen Info ist die Rückgabe erschöpft FALSE
+                // ist die Tablle leer mit der aktuellen Info ist die Rückgabe erschöpft TRUE
+                if (this._IstDieTabelleLeer())
+                {
 
-                TabelleIstLeer = true;
-                LogSchreiber.SchreibeLogEintrag(LogLevel.Debug, String.Format("Tabelle {0} ist leer",_Tabelle), _ServerParameter.UserId, "TabellenPruefer");
-                // Both outcomes return an empty error object; the result is only available through
-                // TabelleIstLeer.
+                    TabelleIstLeer = true;
+                    LogSchreiber.SchreibeLogEintrag(LogLevel.Debug, String.Format("Tabelle {0} ist leer",_Tabelle), _ServerParameter.UserId, "TabellenPruefer");
+                    // Both outcomes return an empty error object; the result is only available through
+                    // TabelleIstLeer.
+                    return new FehlerObjekt();
+                }
+
+                LogSchreiber.SchreibeLogEintrag(LogLevel.Debug, String.Format("Tabelle {0} ist nicht leer",_Tabelle), _ServerParameter.UserId, "TabellenPruefer");
                 return new FehlerObjekt();
             }
-
-            LogSchreiber.SchreibeLogEintrag(LogLevel.Debug, String.Format("Tabelle {0} ist nicht leer",_Tabelle), _ServerParameter.UserId, "TabellenPruefer");
-            return new FehlerObjekt();
+            finally
+            {
+                this._SchliesseDatenleserWennNochOffen();
+            }
         }
 
         /// <summary>
