@@ -99,9 +99,9 @@ namespace ElvoNex.Datenzugriff
             // A row is identified by wart and wagr key together, not by wagr_key_wagr alone.
             _SqlSelectEinen = "SELECT * FROM dbo.wagr WHERE wagr_key_wart = @WagrKeyWart   AND wagr_key_wagr = @WagrKeyWagr";
             _SqlDelete = "DELETE FROM dbo.wagr WHERE wagr_key_wart = @WagrKeyWart   AND wagr_key_wagr = @WagrKeyWagr";
-            // The update does not write wagr_ean_bereinigt, so after an EAN change through an
-            // update the cleaned column keeps its old value.
-            _SqlUpdate = " UPDATE dbo.wagr    SET wagr_ean = @WagrEan,        wagr_pos_ref = @WagrPosRef,        wagr_groesse = @WagrGroesse,        wagr_groesse_fedas = @WagrGroesseFedas WHERE wagr_key_wart = @WagrKeyWart   AND wagr_key_wagr = @WagrKeyWagr";
+            // The update also writes wagr_ean_bereinigt, so after an EAN change through an
+            // update the cleaned column matches the new value.
+            _SqlUpdate = " UPDATE dbo.wagr    SET wagr_ean = @WagrEan,        wagr_ean_bereinigt = @wagr_ean_bereinigt,        wagr_pos_ref = @WagrPosRef,        wagr_groesse = @WagrGroesse,        wagr_groesse_fedas = @WagrGroesseFedas WHERE wagr_key_wart = @WagrKeyWart   AND wagr_key_wagr = @WagrKeyWagr";
             // wagr_key_wagr is not part of the insert, so its value is created by the database.
             _SqlInsert = "INSERT dbo.wagr (wagr_key_wart, wagr_ean, wagr_pos_ref,   wagr_groesse, wagr_groesse_fedas, wagr_ean_bereinigt) VALUES (@WagrKeyWart, @WagrEan, @WagrPosRef,   @WagrGroesse, @WagrGroesseFedas, @wagr_ean_bereinigt)";
             _SqlDeleteFuerFilter = "DELETE FROM dbo.wagr ";
