@@ -303,12 +303,12 @@ namespace ElvoNex.Datenzugriff
             LogSchreiber.SchreibeException(exception, _ServerParameter.UserId, "IPOS");
 
             // An exception whose message contains "Timeout" is recorded as TimeOut and reported as
-            // not failed, so the steps after it in the calling sequence still run. Any other
+            // failed, so the steps after it in the calling sequence do not run. Any other
             // exception stops the sequence.
             if (exception.Message.Contains("Timeout"))
             {
                 _ErweitereAktuelleFehlermeldungenUm("TimeOut " + meldung + exception.Message);
-                return false;
+                return true;
             }
 
             _ErweitereAktuelleFehlermeldungenUm("Fehler " + meldung + exception.Message);
