@@ -196,6 +196,7 @@ SELECT DISTINCT s.zast_key_wkat, s.zast_key_waka, zast.zast_bild_name, zast.zast
   LEFT JOIN dbo.Wber w ON s.zast_key_wkat = w.wber_key_wkat AND w.wber_wknd_nr = @KundNr 
  WHERE s.zast_manueller_artikel = 0 
    AND s.zast_ist_Verbandskatalog = 1 
+   AND s.zast_kataloggruppe IS NULL
    AND w.wber_wknd_nr IS NOT NULL
    <<PlatzhalterWkliFilter>>
    AND s.zast_key_zast IN (SELECT e.ZAST_KEY_ZAST FROM dbo.zast_mem_ean e WHERE e.ZAST_KEY_ZAST <> 0 <<PlatzhalterOn>>)
