@@ -272,6 +272,11 @@ namespace ElvoNex.Implementationen.WebService
 		  // line.
 		  _ZielVerzeichnis = bildInfo.BildVerzeichnis;
 
+		  if ( _IstBildNameNichtGueltig( bildInfo ) )
+		  {
+			  return;
+		  }
+
 		  if ( _IstDieDateiVorhanden( bildInfo ) )
 		  {
 			  _LadeBild( bildInfo );
