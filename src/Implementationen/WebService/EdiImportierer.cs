@@ -222,10 +222,11 @@ namespace ElvoNex.Implementationen.WebService
         {
             _AktuelleDatei.edli_status = (byte)status;
             var fehlerObjekt = _EdliService.Speichere(_ServerParameter, _AktuelleDatei);
-            // A failed status save is only logged. Processing goes on, and the stored status may
-            // then no longer match the real state.
+            // A failed status save is logged and ends the run, so the stored file is not fetched
+            // again. The stored status may then no longer match the real state.
             if (fehlerObjekt.HatFehler())
             {
+                _ImportFortsetzen = false;
                 LogSchreiber.SchreibeLogEintrag(
                     LogLevel.Error,
                     "Status \"" + status + "\" für Datei " + _AktuelleDatei.edli_dateiname +  " konnte nicht gespeichert werden.", _ServerParameter.UserId, typeof(EdiImportierer).Name);
