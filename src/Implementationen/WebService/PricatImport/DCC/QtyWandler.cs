@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 
@@ -108,8 +109,8 @@ namespace ElvoNex.Implementationen.WebService.PricatImport.DCC
 						: "Verpackungseinheit nicht vorhanden im Qty-Segment : " + _Segment);
 			}
 
-			// TryParse uses the current culture, unlike the PRI and TAX converters.
-			if (!Decimal.TryParse(_Menge, out _MengeAlsDecimal)) {
+			// TryParse uses the invariant culture, like the PRI and TAX converters.
+			if (!Decimal.TryParse(_Menge, NumberStyles.Number, CultureInfo.InvariantCulture, out _MengeAlsDecimal)) {
 				throw new InvalidDataException(_Typ == _QtyMbm
 						? "Mindestbestellmenge fehlerhaft im Qty-Segment : " + _Segment
 						: "Verpackungseinheit fehlerhaft im Qty-Segment : " + _Segment);
