@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using ElvoNex.Implementationen.Edifact.Import;
 using ElvoNex.Tools;
@@ -69,9 +70,9 @@ namespace ElvoNex.Implementationen.WebService.PricatImport.ECC
             if (string.IsNullOrEmpty(_Menge))
                 throw new InvalidDataException(_Typ == _QtyMbm ? "Mindestbestellmenge nicht vorhanden im Qty-Segment : " + _Segment : "Verpackungseinheit nicht vorhanden im Qty-Segment : " + _Segment);
 
-            // The value is parsed with the current culture, so the decimal separator depends on
-            // the server settings; "1.5" may fail or parse differently from "1,5".
-            if (!decimal.TryParse(_Menge, out _MengeAlsDecimal))
+            // The value is parsed with the invariant culture, so the decimal separator is the
+            // point whatever the server settings are.
+            if (!decimal.TryParse(_Menge, NumberStyles.Number, CultureInfo.InvariantCulture, out _MengeAlsDecimal))
                 throw new InvalidDataException(_Typ == _QtyMbm ? "Mindestbestellmenge fehlerhaft im Qty-Segment : " + _Segment : "Verpackungseinheit fehlerhaft im Qty-Segment : " + _Segment);
 
             // Zero is allowed here. For packing units, a zero leaves the slot looking empty, so
