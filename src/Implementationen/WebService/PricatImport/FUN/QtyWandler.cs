@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Collections.Generic;
@@ -142,9 +143,9 @@ namespace ElvoNex.Implementationen.WebService.PricatImport.FUN
                     : "Verpackungseinheit nicht vorhanden im Qty-Segment : ") + _Segment);
 
 
-            // Parsed with decimal.TryParse in the current culture. The parsed value is kept in
+            // Parsed with decimal.TryParse in the invariant culture. The parsed value is kept in
             // _MengeAlsDecimal for the store step.
-            if (!decimal.TryParse(_Menge, out _MengeAlsDecimal))
+            if (!decimal.TryParse(_Menge, NumberStyles.Number, CultureInfo.InvariantCulture, out _MengeAlsDecimal))
                 throw new InvalidDataException((_Typ == _QtyMbm
                     ? "Mindestbestellmenge fehlerhaft im Qty-Segment : "
                     : "Verpackungseinheit fehlerhaft im Qty-Segment : ") + _Segment);
