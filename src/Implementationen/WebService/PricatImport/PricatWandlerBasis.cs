@@ -132,6 +132,7 @@ namespace ElvoNex.Implementationen.WebService.PricatImport
 			_AktuellePosition = 0;
 			_AktuellesSegment = 0;
             _PricatWurdeGespeichert = false;
+			_ErzeugeFehlerObjekt();
 		}
 
 		private void _ErhoeheDenZaehlerDerSegmente()
@@ -181,6 +182,7 @@ namespace ElvoNex.Implementationen.WebService.PricatImport
 			}
 			catch (Exception exception)
 			{
+				_Wandler = null;
 				// A segment without a converter is recorded as an error and skipped, and the
 				// import goes on.
 				_HaengeFehlerAn(new FehlerObjekt(new List<Fehler> { new Fehler { Fehlermeldung = exception.Message + " " + _Segment.Typ } }));
