@@ -5,6 +5,7 @@ using ElvoNex.Implementationen.Edifact.Import;
 using GlobaleDefinitionen;
 
 
+using System.Globalization;
 using System.IO;
 using static GlobaleDefinitionen.Basis.Backend.LogSchreiber;
 using static GlobaleDefinitionen.Prip;
@@ -112,9 +113,9 @@ namespace ElvoNex.Implementationen.WebService.PricatImport.VED
 
             }
 
-            // This parse uses the culture of the running thread, unlike MeaWandler, which uses a
-            // fixed dot format.
-            if (!decimal.TryParse(_Menge, out _MengeAlsDecimal))
+            // Like MeaWandler, this parse uses a fixed dot format, independent of the culture of
+            // the running thread.
+            if (!decimal.TryParse(_Menge, NumberStyles.Number, CultureInfo.InvariantCulture, out _MengeAlsDecimal))
             {
                 throw new InvalidDataException(_Qualifier == _QtyMbm
                     ? "VED.QtyWandler: Mindestbestellmenge fehlerhaft: " + _Segment
