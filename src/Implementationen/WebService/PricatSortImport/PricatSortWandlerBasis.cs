@@ -202,6 +202,7 @@ namespace ElvoNex.Implementationen.WebService.PricatSortImport
             _AktuelleSortimentsPosition = 0;
             _AktuellesSegment = 0;
             _PricatSortWurdeGespeichert = false;
+            _ErzeugeFehlerObjekt();
         }
 
         private void _ErhoeheDenZaehlerDerSegmente()
@@ -288,6 +289,7 @@ namespace ElvoNex.Implementationen.WebService.PricatSortImport
             }
             catch (Exception fehler)
             {
+                _Wandler = null;
                 _HaengeFehlerAn(
                     new FehlerObjekt(
                         new List<Fehler>{
