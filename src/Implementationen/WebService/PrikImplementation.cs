@@ -15,6 +15,8 @@ namespace ElvoNex.Implementationen.WebService
     /// </summary>
     public class PrikImplementation : ImplementationenBasis<Prik, IPrikMapper>, IPrikService, INachrichtenImportImplementation<Prik>
     {
+        private static readonly object _KatalogBearbeitungSperre = new object();
+
         public PrikImplementation() : base(DatenMapperFabrik.Erzeuge<IPrikMapper>())
         {
         }
@@ -49,11 +51,14 @@ namespace ElvoNex.Implementationen.WebService
         [System.ServiceModel.OperationBehavior(Impersonation = System.ServiceModel.ImpersonationOption.Allowed)]
         public Prik HoleErstenAktivenKatalogFuerBearbeitung(ServerParameter parameter)
         {
-            var ergebnis = Mapper.HoleErstenAktivenKatalogFuerBearbeitung(parameter);
-            if (ergebnis != null)
+            lock (_KatalogBearbeitungSperre)
             {
-                SetzeStatus(parameter, ergebnis, EdifactDateiStatus.Gesperrt);
-                return ergebnis;
+                var ergebnis = Mapper.HoleErstenAktivenKatalogFuerBearbeitung(parameter);
+                if (ergebnis != null)
+                {
+                    SetzeStatus(parameter, ergebnis, EdifactDateiStatus.Gesperrt);
+                    return ergebnis;
+                }
             }
 
             // No catalogue ready for processing is reported as null, not as an error.
