@@ -126,8 +126,11 @@ namespace ElvoNex.Implementationen.WebService
                 return null;
 
             // Reads characters 3 and 4 as the year within 2000. For example, "FS24" gives 2024.
-            // Non-digits make Convert throw.
-            int saisonJahr = Convert.ToInt16(prip.prip_saison_info.Substring(2, 2));
+            // Non-digits give no year.
+            short jahrTeil;
+            if (!short.TryParse(prip.prip_saison_info.Substring(2, 2), out jahrTeil))
+                return null;
+            int saisonJahr = jahrTeil;
             saisonJahr = saisonJahr + 2000;
             return (short)saisonJahr;
         }
