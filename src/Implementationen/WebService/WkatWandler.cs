@@ -63,7 +63,7 @@ namespace ElvoNex.Implementationen.WebService
 
         /// <summary>
         /// Returns 1 when the document name starts with "BTE" or the format is "BTE" in any case,
-        /// otherwise 0; a null format throws.
+        /// otherwise 0.
         /// </summary>
         private short _ErmittleHerkunft(Prik prik)
         {
@@ -72,7 +72,7 @@ namespace ElvoNex.Implementationen.WebService
                 return 1;
             }
 
-            return prik.prik_format.ToUpper() == "BTE"
+            return prik.prik_format != null && prik.prik_format.ToUpper() == "BTE"
                        ? (short) 1
                        : (short) 0;
         }
