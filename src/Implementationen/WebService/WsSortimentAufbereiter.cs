@@ -171,6 +171,10 @@ namespace ElvoNex.Implementationen.WebService
             {
                 _Fehler = _WsSortimentImplementation.Speichere(_Parameter, wsSortiment);
             }
+            if (_Fehler.HatFehler())
+            {
+                LogSchreiber.SchreibeLogEintrag(LogLevel.Error, _Fehler.ToString(), "", "IPOS");
+            }
         }
 
         private WsSortiment _ErmittleWsSortiment(PricatSortPosition sortiment)
