@@ -91,6 +91,27 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void MengenMitDezimalpunktGeltenAuchUnterDeutscherKultur()
+        {
+            var kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                foreach (var datei in new[] { "DCC_PRICAT_20240115.edi", "DE_ECC_PRICAT_20240115.edi", "FUN_PRICAT_20240115.edi", "VED_PRICAT_20240115.edi" })
+                {
+                    _LegeAb(datei, File.ReadAllText(EdifactTests.Beispiel(datei)).Replace(":6'", ":1.5'"));
+                    _FuehreAus(selviro: datei.StartsWith("VED"));
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+            }
+
+            Assert.Equal("4|1.5000", _Wert("SELECT CONCAT_WS('|', COUNT(DISTINCT prip_key_prik), MAX(prip_vpe1)) FROM prip WHERE prip_vpe1 <> 0"));
+        }
+
+        [Fact]
         public void DccSortimentWirdPrskPrssUndPrsp()
         {
             _LegeAb("DCC_PRICATSORT_20240115.edi");
