@@ -20,7 +20,7 @@ namespace Backend.Tests
         {
             Datenbank.Ausfuehren("DELETE FROM wkat; DELETE FROM waka; DELETE FROM wart; DELETE FROM wagr; DELETE FROM wkpr; DELETE FROM wesa;" +
                                  "DELETE FROM zast; DELETE FROM zast_mem_such; DELETE FROM zast_mem_ean;" +
-                                 "DELETE FROM wgrp; DELETE FROM wgzk; DELETE FROM wknd;");
+                                 "DELETE FROM wgrp; DELETE FROM wgzk; DELETE FROM wknd; DELETE FROM wber;");
             Datenbank.Ausfuehren("INSERT INTO wkat (wkat_key_wkat, wkat_gln, wkat_katalognr, wkat_verkaufsland, wkat_format, wkat_editdat) VALUES (1, '4000009', 'K1', 'DE', 'DCC', NOW() - INTERVAL 1 DAY)");
             Datenbank.Ausfuehren("INSERT INTO wart (wart_key_wart, wart_gln, wart_artnr) VALUES (21, '4000008', 'H-21'), (22, '4000008', 'H-22')");
             Datenbank.Ausfuehren("INSERT INTO waka (waka_key_wkat, waka_key_wart, waka_key_waka, waka_artnr, waka_modell, waka_bildname, waka_editdat) VALUES " +
@@ -100,6 +100,24 @@ namespace Backend.Tests
             Assert.Equal(new[] { 11, 13 }, _Suche(new List<Filterkriterium> { eanListe() }));
 
             Assert.Equal(new[] { 11 }, _Suche(new List<Filterkriterium> { eanListe(), _Filter("zast_lief_gln", "4000009")[0] }));
+        }
+
+        [Fact]
+        public void EanSucheImVerbandskatalogNurOhneKataloggruppe()
+        {
+            Datenbank.Ausfuehren("INSERT INTO wkat (wkat_key_wkat, wkat_gln, wkat_katalognr, wkat_verkaufsland, wkat_format, wkat_editdat, wkat_gln_verband, wkat_kataloggruppe) VALUES (2, '4000007', 'K2', 'DE', 'DCC', NOW() - INTERVAL 1 DAY, '4300009', 'G1');" +
+                                 "INSERT INTO wart (wart_key_wart, wart_gln, wart_artnr) VALUES (23, '4000006', 'H-23');" +
+                                 "INSERT INTO waka (waka_key_wkat, waka_key_wart, waka_key_waka, waka_artnr, waka_modell, waka_editdat) VALUES (2, 23, 13, 'L-13', 'Rock', NOW() - INTERVAL 1 DAY);" +
+                                 "INSERT INTO wagr (wagr_key_wart, wagr_ean) VALUES (23, '4000000000031'); INSERT INTO wber (wber_key_wkat, wber_wknd_nr, wber_ecc_catid) VALUES (2, '77', 0)");
+            Func<IEnumerable<int>> suche = () =>
+            {
+                Assert.False(new ZastAktualisierungImplementation().AktualisiereZast(_Parameter).HatFehler());
+                return new ZastImplementation().HoleDatenFuerAuswahlArtikel(_Filter("zast_ean", "4000000000031"), "ORDER BY zast_key_waka", null, "", false, 77).Select(z => z.zast_key_waka);
+            };
+
+            Assert.Empty(suche());
+            Datenbank.Ausfuehren("UPDATE wkat SET wkat_kataloggruppe = NULL WHERE wkat_key_wkat = 2; UPDATE waka SET waka_editdat = NOW() + INTERVAL 1 SECOND WHERE waka_key_waka = 13");
+            Assert.Equal(new[] { 13 }, suche());
         }
 
         [Fact]
