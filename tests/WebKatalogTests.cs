@@ -98,6 +98,17 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void GeaenderteEanWirdAuchBereinigtGespeichert()
+        {
+            Datenbank.Ausfuehren("INSERT INTO wagr (wagr_key_wart, wagr_key_wagr, wagr_ean, wagr_ean_bereinigt) VALUES (31, 1, '04000000000051', '4000000000051')");
+            var groesse = new Wagr { Status = ElementStatus.Geaendert, wagr_key_wart = 31, wagr_key_wagr = 1, wagr_ean = "04000000000052" };
+
+            Assert.False(new WagrImplementation().Speichere(_Parameter, groesse).HatFehler());
+
+            Assert.Equal("4000000000052", Datenbank.Wert("SELECT wagr_ean_bereinigt FROM wagr"));
+        }
+
+        [Fact]
         public void PreiseWerdenGespeichertUndDieVorgemerktenGeloescht()
         {
             Datenbank.Ausfuehren("INSERT INTO wkpr (wkpr_key_wart, wkpr_key_wkat, wkpr_key_waka, wkpr_ean, wkpr_ek_brutto) VALUES (31, 1, 41, '1', 10), (31, 1, 41, '2', 11)");
