@@ -138,8 +138,7 @@ namespace ElvoNex.Implementationen.WebService
       _ErmittleTransferPfadFuerImport();
       _ErmittleVollstaendigeDateinamen();
 
-      // True means at least one file is missing, so nothing is read.
-      if (_PruefeObBeideEkSetsExistieren())
+      if (_FehltEineDerEkSetDateien())
       {
         return false;
       }
@@ -155,7 +154,7 @@ namespace ElvoNex.Implementationen.WebService
       return true;
     }
 
-    private bool _PruefeObBeideEkSetsExistieren()
+    private bool _FehltEineDerEkSetDateien()
     {
       bool artikelEkSetExistiert = _DateiBasisOperationen.ExistiertDieDatei(_DateinameUndPfadEkSetArtikel);
       bool kundenEkSetExistiert = _DateiBasisOperationen.ExistiertDieDatei(_DateinameUndPfadEkSetKunden);

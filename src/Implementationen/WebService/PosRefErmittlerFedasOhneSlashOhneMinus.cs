@@ -10,8 +10,8 @@ namespace ElvoNex.Implementationen.WebService
         {
             // Removes slashes from the input and minus signs from the catalog side, so "36/38"
             // matches "36-38".
-            string groesseOhneMinus = groesse.Replace("/", "");
-            return _Groessen.FirstOrDefault(frgg => string.Equals(groesseOhneMinus, frgg.frgg_druckgroesse.Replace("-", ""), StringComparison.CurrentCultureIgnoreCase));
+            string groesseOhneSlash = groesse.Replace("/", "");
+            return _Groessen.FirstOrDefault(frgg => string.Equals(groesseOhneSlash, frgg.frgg_druckgroesse.Replace("-", ""), StringComparison.CurrentCultureIgnoreCase));
         }
     }
 }

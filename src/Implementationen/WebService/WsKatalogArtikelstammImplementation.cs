@@ -217,13 +217,12 @@ namespace ElvoNex.Implementationen.WebService
 
 		private Wart _LadeHerstellerartikel(ServerParameter parameter, Waka waka)
 		{
-			Wart herstellerartikel = _LadeHerstellerArtikel(parameter, waka);
+			Wart herstellerartikel = _LadeVorhandenenHerstellerartikel(parameter, waka);
 			if (herstellerartikel != null)
 			{
 				return herstellerartikel;
 			}
-			herstellerartikel = _ErstelleNeuenHerstellerartikel(parameter, waka);
-			return herstellerartikel;
+			return _ErstelleNeuenHerstellerartikel(parameter, waka);
 		}
 
 		private static Wart _ErstelleNeuenHerstellerartikel(ServerParameter parameter, Waka waka)
@@ -241,7 +240,7 @@ namespace ElvoNex.Implementationen.WebService
 			return wart;
 		}
 
-		private Wart _LadeHerstellerArtikel(ServerParameter parameter, Waka waka)
+		private Wart _LadeVorhandenenHerstellerartikel(ServerParameter parameter, Waka waka)
 		{
 			// Keys of zero or less mean no manufacturer article exists yet; the caller then
 			// creates one.
@@ -252,11 +251,11 @@ namespace ElvoNex.Implementationen.WebService
 
 			Wart wart = null;
 
-			var berlinArtikelFilterkriterien = new List<Filterkriterium>
+			var wartFilterkriterien = new List<Filterkriterium>
 			{
 				_ErzeugeFilterkriterium("wart_key_wart", waka.waka_key_wart)
 			};
-			var wartartikel = _WartService.HoleAlleFuerFilter(parameter, berlinArtikelFilterkriterien);
+			var wartartikel = _WartService.HoleAlleFuerFilter(parameter, wartFilterkriterien);
 			if (wartartikel.Count != 0)
 			{
 				wart = wartartikel.FirstOrDefault();
@@ -286,13 +285,12 @@ namespace ElvoNex.Implementationen.WebService
 			}
 			var schluesselGeneratorWalt = SchluesselGeneratorFabrik.ErzeugeSchluesselgenerator(typeof(WaltSchluesselGenerator));
 			var keyWalt = schluesselGeneratorWalt.HoleSchluesselFuer(parameter);
-			var affa = new Walt
+			return new Walt
 			{
 				Status = ElementStatus.Angelegt,
 				walt_key_wart = waka.waka_key_wart,
 				walt_key_walt = keyWalt
 			};
-			return affa;
 		}
 
 		private ObservableCollection<Wagr> _LadeGroessen(ServerParameter parameter, Waka waka)
@@ -538,8 +536,7 @@ namespace ElvoNex.Implementationen.WebService
 		{
 			_WkatService.InitialisiereImplementation(dbZugriff);
 			_Wkat = _WkatService.HoleAlleFuerFilter(parameter, _PrikFilter(prik)).FirstOrDefault();
-			// True when no catalog was found, despite the name.
-			if (_PruefeObEsDenKatalogSchonGibt())
+			if (_FehltDerKatalog())
 			{
 				_Wkat = _ErzeugeEinenNeuenKatalog(parameter, dbZugriff);
 			}
@@ -549,7 +546,7 @@ namespace ElvoNex.Implementationen.WebService
 			return _WkatService.Speichere(parameter, _Wkat);
 		}
 
-		private bool _PruefeObEsDenKatalogSchonGibt()
+		private bool _FehltDerKatalog()
 		{
 			return _Wkat == null;
 		}

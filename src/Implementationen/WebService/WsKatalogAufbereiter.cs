@@ -242,17 +242,17 @@ namespace ElvoNex.Implementationen.WebService
 
             foreach (Prdp prdp in displayKomponenten)
             {
-                Prip kurli =
+                Prip displayArtikel =
                     _Pricat.Positionen.FirstOrDefault(
                         x => x.prip_key_prik == prdp.prdp_key_prik && x.prip_key_prip == prdp.prdp_key_prip);
                 // Contains on the trimmed number prevents adding the same display article twice
                 // when several displays use this component; as a substring test it also skips a
                 // number contained in a longer one already listed.
-                if (kurli != null && !prip.prip_herstartnr_displayartikel.Contains(kurli.prip_herst_artnr.Trim()))
+                if (displayArtikel != null && !prip.prip_herstartnr_displayartikel.Contains(displayArtikel.prip_herst_artnr.Trim()))
                 {
                     // Entries are joined as "A1, B2, " and the trailing separator is cut off
                     // below, e.g. "A1, B2".
-                    prip.prip_herstartnr_displayartikel = prip.prip_herstartnr_displayartikel + kurli.prip_herst_artnr.Trim() + ", ";
+                    prip.prip_herstartnr_displayartikel = prip.prip_herstartnr_displayartikel + displayArtikel.prip_herst_artnr.Trim() + ", ";
                 }
             }
 
