@@ -37,16 +37,14 @@ namespace ElvoNex.Implementationen.WebService
         {
             try
             {
-                var mapper = Mapper;
-                var parameter = serverParameter;
                 var edli = new Edli
                 {
                     edli_dateiname = dateiname,
                     edli_dateidatum = datum,
                     Status = ElementStatus.Neu,
-                    edli_status = 0
+                    edli_status = (byte)EdifactDateiStatus.Neu
                 };
-                mapper.Speichere(parameter, edli);
+                Mapper.Speichere(serverParameter, edli);
             }
             catch (Exception e)
             {

@@ -103,8 +103,7 @@ namespace ElvoNex.Implementationen.WebService
 
         private DateTime? _NehmeGueltigesDatum(DateTime? datum1, DateTime? datum2)
         {
-            var result = datum1;
-            return result ?? datum2;
+            return datum1 ?? datum2;
         }
 
         private string _LeftString(string text, int laenge)
@@ -118,8 +117,7 @@ namespace ElvoNex.Implementationen.WebService
 
         private short? _ErmittelSaisonJahrAus(global::GlobaleDefinitionen.Prip prip)
         {
-            var numeric = prip.prip_saison_jahr != null ? prip.prip_saison_jahr : (int?)null;
-            if (numeric != null)
+            if (prip.prip_saison_jahr != null)
                 return prip.prip_saison_jahr;
 
             if (string.IsNullOrWhiteSpace(prip.prip_saison_info) || prip.prip_saison_info.Length < 4)

@@ -53,8 +53,7 @@ namespace ElvoNex.Implementationen.WebService
 
       // Any type not matched above gets an EdifactTaskAusfuehrer, cast with as; for an unrelated T
       // this returns null rather than throwing.
-      T erzeuge = new EdifactTaskAusfuehrer() as T;
-      return erzeuge;
+      return new EdifactTaskAusfuehrer() as T;
     }
 
     public T Erzeuge<T>(object parameter) where T : class
