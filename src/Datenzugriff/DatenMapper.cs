@@ -139,7 +139,7 @@ SELECT wlie.wlie_gln, wlie.wlie_kurz, wlie.wlie_ecc_token
             // retrieval queries that return only a few of these columns. Columns are read by name,
             // so the order of the select lists does not matter. ekat_changeid is not a wlie
             // column; it only comes from the retrieval query with the catalogue join.
-            Wlie willListeElement = new Wlie
+            Wlie wlieElement = new Wlie
             {
                 wlie_key_wlie = _ErmittleWert<int>(datensatz, "wlie_key_wlie"),
                 wlie_gln = _ErmittleWert<string>(datensatz, "wlie_gln"),
@@ -174,9 +174,9 @@ SELECT wlie.wlie_gln, wlie.wlie_kurz, wlie.wlie_ecc_token
 
             // Objects read from the database start as Unchanged, so they are only written back
             // once their status is changed.
-            willListeElement.Status = ElementStatus.Unchanged;
+            wlieElement.Status = ElementStatus.Unchanged;
 
-            return willListeElement;
+            return wlieElement;
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace ElvoNex.Datenzugriff {
 
 
         protected string _SqlFuerHoleKatalogartikelFuer;
-        protected string _SqlAktualisiereEWakakSet;
+        protected string _SqlAktualisiereWakaEkSet;
         protected string _SqlSelectBildnamenListe;
         protected string _SqlFuerHoleKatalogartikelFuerKeyWakaUndKeyWart;
         private string _SqlHoleDisplaykomponentenFuerKeyWakaUndKeyWaka;
@@ -59,7 +59,7 @@ SELECT waka.*
             // and supplier GLN, and to 0 otherwise. The LEFT JOIN keeps unmatched rows so they can
             // be reset to 0. The WHERE clause touches only rows whose flag would actually change.
             // wesa_mem must be filled first.
-            _SqlAktualisiereEWakakSet =
+            _SqlAktualisiereWakaEkSet =
                 @"
 UPDATE dbo.waka 
  INNER JOIN dbo.wkat 
@@ -191,7 +191,7 @@ SELECT waka.*
             // The statement takes no parameters, so a null list is passed.
             IDataParameter[] parameterliste=null;
             try {
-                Abfragen.FuehreStatementAus(_ServerParameter, _SqlAktualisiereEWakakSet, parameterliste, CommandType.Text);
+                Abfragen.FuehreStatementAus(_ServerParameter, _SqlAktualisiereWakaEkSet, parameterliste, CommandType.Text);
             }
             catch (Exception exception) {
                 LogSchreiber.SchreibeException(exception, _ServerParameter.UserId, "IPOS");
