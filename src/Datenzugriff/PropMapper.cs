@@ -274,8 +274,7 @@ SELECT MAX(prop_key_prop) AS prop_key_prop
 
             if (!datenListe.HatElemente())
             {
-                IList<Prop> ergebnisListe = new List<Prop>();
-                return ergebnisListe;
+                return new List<Prop>();
             }
 
             return datenListe;
@@ -664,9 +663,7 @@ SELECT MAX(prop_key_prop) AS prop_key_prop
         /// </summary>
         protected override void _SetzeAktuelleFehlermeldungenFuer(Prop element)
         {
-            var pruefObjekt = new PropPruefung();
-            var aktuelleFehlermeldungen = pruefObjekt.Pruefe(element);
-            AktuelleFehlermeldungen = aktuelleFehlermeldungen;
+            AktuelleFehlermeldungen = new PropPruefung().Pruefe(element);
         }
     }
 }

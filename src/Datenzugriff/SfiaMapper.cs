@@ -63,10 +63,9 @@ namespace ElvoNex.Datenzugriff
         {
             // Time of day is cut off with .Date, so runs on the same day overlap instead of
             // leaving gaps.
-            var parameterErp = this.Abfragen.ErzeugeParameter("@LetzteAusfuehrung", letzteAusfuehrung.Date);
             return new[]
             {
-                parameterErp
+                this.Abfragen.ErzeugeParameter("@LetzteAusfuehrung", letzteAusfuehrung.Date)
             };
         }
 

@@ -41,8 +41,7 @@ namespace ElvoNex.Datenzugriff
                                                                        katalog.prik_ecc_catid)
                                          };
             // If no customer holds the permission, the list is empty.
-            var result = _FuehreSqlStatementAus(serverParameter, parameter, _SqlSelectHoleKundenMitBerechtigung);
-            return result;
+            return _FuehreSqlStatementAus(serverParameter, parameter, _SqlSelectHoleKundenMitBerechtigung);
         }
 
         /// <summary>

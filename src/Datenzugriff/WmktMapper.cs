@@ -78,7 +78,7 @@ namespace ElvoNex.Datenzugriff
             if (liste == null || !liste.Any())
                 return null;
 
-            return _EntschluesseleVerschluesselteFelderIn(liste.FirstOrDefault());
+            return _EntschluesselePasswortIn(liste.FirstOrDefault());
         }
 
         public override void Speichere(ServerParameter serverParameter, Wmkt element)
@@ -138,7 +138,7 @@ namespace ElvoNex.Datenzugriff
             return element;
         }
 
-        private Wmkt _EntschluesseleVerschluesselteFelderIn(Wmkt element)
+        private Wmkt _EntschluesselePasswortIn(Wmkt element)
         {
             _EntschluesselePasswort(element);
 
@@ -170,9 +170,7 @@ namespace ElvoNex.Datenzugriff
                 Abfragen.ErzeugeParameter("@WmktKeyWmkt", keyWmkt)
             };
 
-            IList<Wmkt> wmktListe = _FuehreSqlStatementAus(parameter, parameterListe, _SqlSelectEinen);
-
-            return wmktListe;
+            return _FuehreSqlStatementAus(parameter, parameterListe, _SqlSelectEinen);
         }
 
         /// <summary>

@@ -313,7 +313,7 @@ namespace ElvoNex.Datenzugriff
 
             if (_FilterWandler2 != null)
             {
-                foreach (var keyValuePair in (Dictionary<string, object>)_FilterWandler2.Parameterliste)
+                foreach (var keyValuePair in _FilterWandler2.Parameterliste)
                 {
                     if (keyValuePair.Key.Contains("@FP"))
                     {
