@@ -143,9 +143,9 @@ namespace ElvoNex.Implementationen.WebService.CsvImport
                 Details = new List<Prim>()
             };
 
-            foreach (var positionsErsteller in _PositionsErsteller.Positionen)
+            foreach (var position in _PositionsErsteller.Positionen)
             {
-                pricat.Positionen.Add(positionsErsteller);
+                pricat.Positionen.Add(position);
             }
 
             return pricat;

@@ -71,7 +71,7 @@ namespace ElvoNex.Implementationen.WebService.FTP
 
     protected virtual void _SpeichereDenDateinamen(string dateiname)
     {
-      var edli = new Edli() {edli_dateiname = dateiname, edli_dateidatum = _AktuellesDatum(), edli_status = 0, edli_IstSabu = _KundeIstSabu, Status = ElementStatus.Neu};
+      var edli = new Edli() {edli_dateiname = dateiname, edli_dateidatum = _AktuellesDatum(), edli_status = (byte)EdifactDateiStatus.Neu, edli_IstSabu = _KundeIstSabu, Status = ElementStatus.Neu};
       var result = _EdliImplementation.Speichere(_ServerParameter, edli);
 
       if (result.HatFehler())
@@ -129,9 +129,7 @@ namespace ElvoNex.Implementationen.WebService.FTP
       // runs.
       _KundeIstSabu = wftp.wftp_IstSabu;
 
-      var result = _FtpClient.Download(wftp.wftp_id, _DownloadPfad, _ServerParameter);
-
-      return result;
+      return _FtpClient.Download(wftp.wftp_id, _DownloadPfad, _ServerParameter);
     }
 
     private void _SchreibeLogeintrag()

@@ -238,7 +238,7 @@ namespace ElvoNex.Implementationen.WebService.PricatImport
 				var displayKomponentenNeu = _Wandler.ErmittleDisplayartikelKomponente(_Segment, _Pricat.Positionen, displayKomponenten, _DisplayartikelListeMitEan, ServerParameter.Mandant);
 
                 if (displayKomponentenNeu != null)
-                    _Pricat.DisplayKomponenten = (IList<Prdp>)displayKomponentenNeu.Cast<Prdp>().ToList();
+                    _Pricat.DisplayKomponenten = displayKomponentenNeu.Cast<Prdp>().ToList();
 			}
 		}
 

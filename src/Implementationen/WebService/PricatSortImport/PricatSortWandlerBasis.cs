@@ -325,8 +325,7 @@ namespace ElvoNex.Implementationen.WebService.PricatSortImport
         {
             // Position numbering restarts with every assortment.
             _AktuelleSortimentsPosition = 0;
-            var pricatSortPosition = _PricatSort.Positionen;
-            pricatSortPosition.Add(new PricatSortPosition
+            _PricatSort.Positionen.Add(new PricatSortPosition
             {
                 Sortiment = new Prss
                 {

@@ -101,8 +101,7 @@ namespace ElvoNex.Implementationen.WebService.PricatImport.FUN
             {
                 // _LiesSegment either returns true or throws, so the store step runs only after
                 // all values have been read.
-                bool segmentIsExisting = _LiesSegment();
-                if (segmentIsExisting)
+                if (_LiesSegment())
                     _SpeichereSegment();
             }
             catch (System.Exception ex)
