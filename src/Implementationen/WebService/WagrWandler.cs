@@ -67,9 +67,9 @@ namespace ElvoNex.Implementationen.WebService
                 this._PruefeUndKorrigiereGroessen(prip);
             }
 
-            // One-size values are replaced by "-" for every catalogue origin except 1. Comparison
+            // One-size values are replaced by "-" for every catalogue origin except Bte. Comparison
             // with the stored sizes therefore sees "-" for those origins.
-            if (this._WsKatalogArtikelstamm.KatalogHerkunft != (Byte) 1)
+            if (this._WsKatalogArtikelstamm.KatalogHerkunft != (short) WkatHerkunft.Bte)
                 _ErsetzeOneSize();
         }
 

@@ -62,19 +62,19 @@ namespace ElvoNex.Implementationen.WebService
         }
 
         /// <summary>
-        /// Returns 1 when the document name starts with "BTE" or the format is "BTE" in any case,
-        /// otherwise 0.
+        /// Returns Bte when the document name starts with "BTE" or the format is "BTE" in any case,
+        /// otherwise Unbekannt.
         /// </summary>
         private short _ErmittleHerkunft(Prik prik)
         {
             if(!string.IsNullOrEmpty(prik.prik_dokumentenname) && prik.prik_dokumentenname.StartsWith("BTE"))
             {
-                return 1;
+                return (short) WkatHerkunft.Bte;
             }
 
             return prik.prik_format != null && prik.prik_format.ToUpper() == "BTE"
-                       ? (short) 1
-                       : (short) 0;
+                       ? (short) WkatHerkunft.Bte
+                       : (short) WkatHerkunft.Unbekannt;
         }
     }
 }

@@ -2,6 +2,7 @@ namespace ElvoNex.Implementationen.WebService.CsvImport
 {
     using System;
     using global::GlobaleDefinitionen;
+    using ElvoNex.Implementationen.Edifact;
 
     /// <summary>
     /// Builds the catalog header for one import. All validity and availability dates are January 1
@@ -40,7 +41,7 @@ namespace ElvoNex.Implementationen.WebService.CsvImport
             kopf.prik_nachrichtenid = string.Empty;
             kopf.prik_nachrichtencode = string.Empty;
             kopf.prik_version = string.Empty;
-            kopf.prik_status_verarbeitung = 0;
+            kopf.prik_status_verarbeitung = (byte)EdifactDateiStatus.Neu;
             kopf.prik_verfuegbar_von = this._Datum;
             kopf.prik_verfuegbar_bis = this._Datum;
             kopf.prik_gueltig_von = this._Datum;

@@ -4,6 +4,7 @@ namespace ElvoNex.Implementationen.WebService.CsvImport
     using System.Collections.Generic;
     using global::GlobaleDefinitionen;
     using global::GlobaleDefinitionen.Extensions;
+    using ElvoNex.Implementationen.Edifact;
 
     public class PositionsErsteller : IPositionsErsteller
     {
@@ -114,7 +115,7 @@ namespace ElvoNex.Implementationen.WebService.CsvImport
             prip.prip_mwst_proz = this._KonvertiereMwstProztZuDezimal(csvPripZeile.prip_mwst_proz, "prip_mwst_proz");
             prip.prip_aktion = null;
             prip.prip_lief_weite = this._KuerzeAuf(csvPripZeile.prip_lief_weite, "prip_lief_weite", 255);
-            prip.prip_status = 0;
+            prip.prip_status = (sbyte)EdifactDateiStatus.Neu;
             prip.Status = ElementStatus.Neu;
             return prip;
         }
