@@ -130,9 +130,6 @@ namespace ElvoNex.Datenzugriff
             {
                 throw new InvalidDataException("Zusätzliche Statements sind nur für MySql definiert im TabellenPruefer!");
             }
-            // A reader left open by an earlier check is closed before a new one is opened on the
-            // same object.
-            this._SchliesseDatenleserWennNochOffen();
         }
 
         /// <summary>

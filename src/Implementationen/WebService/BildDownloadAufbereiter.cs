@@ -306,11 +306,6 @@ namespace ElvoNex.Implementationen.WebService
 
 	  private void _LadeBild( WsBild wsBild )
 	  {
-		  if ( _IstBildNameNichtGueltig( wsBild ) )
-		  {
-			  return;
-		  }
-
 		  var ergebnis = _LadeUndKomprimiereBild( wsBild );
 
 		  if ( ergebnis.HatFehler() )
