@@ -156,6 +156,9 @@ namespace ElvoNex.Datenzugriff
         //+++ Verändern erlaubt
         protected override void _PruefeSchluesselFelder(Wesk element)
         {
+            // Without a key the update could not pick out one row and would overwrite them all.
+            if (element.Status == ElementStatus.Geaendert)
+                throw new NotImplementedException("Die Tabelle enthält keinen Key. Daher ist ändern nicht vorgesehen.");
         }
 
 
