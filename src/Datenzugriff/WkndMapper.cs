@@ -19,8 +19,7 @@ namespace ElvoNex.Datenzugriff
             _SqlSelectKurzliste = @"SELECT * FROM dbo.wknd ";
             // Only customers with wknd_darf = 1, wknd_ecc = 1 and a non-empty token qualify. The
             // LEFT JOIN keeps customers without any ekat row, and for them ekat_ecc_lastchgdate
-            // comes back NULL. The query groups only by wknd_iln while selecting other wknd
-            // columns, so it relies on those columns being determined by wknd_iln.
+            // comes back NULL.
             _SqlSelectHoleKundenFuerEccAbruf = @"
 SELECT wknd.wknd_iln, wknd.wknd_nr, wknd.wknd_kurz, wknd.wknd_land, wknd.wknd_token, MAX(ekat.ekat_ecc_lastchgdate) AS ekat_ecc_lastchgdate
  FROM dbo.wknd
@@ -30,7 +29,7 @@ SELECT wknd.wknd_iln, wknd.wknd_nr, wknd.wknd_kurz, wknd.wknd_land, wknd.wknd_to
   AND wknd_ecc = 1
   AND wknd_token IS NOT NULL
   AND wknd_token != ''
- GROUP BY wknd.wknd_iln";
+ GROUP BY wknd.wknd_iln, wknd.wknd_nr, wknd.wknd_kurz, wknd.wknd_land, wknd.wknd_token";
         }
 
         /// <summary>
