@@ -83,18 +83,32 @@ namespace ElvoNex.Datenzugriff
 
         public override void Speichere(ServerParameter serverParameter, Wmkt element)
         {
-            // Encrypts the passed object in place, so after saving it holds ciphertext and must
-            // not be saved again without reloading, or the fields get encrypted twice.
+            // Encrypts the passed object in place for the save and decrypts it afterwards, so a
+            // second save of the same object does not encrypt the fields twice.
             _VerschlueselleFelderIn(element);
-            base.Speichere(serverParameter, element);
+            try
+            {
+                base.Speichere(serverParameter, element);
+            }
+            finally
+            {
+                _EntschluesseleVerschluesselteFelder(element);
+            }
         }
 
         public override void SpeichereListe(ServerParameter serverParameter, IList<Wmkt> elemente)
         {
-            // Every element of the list is changed in place before the base save, with the same
-            // double-encryption risk as Speichere.
+            // Every element of the list is encrypted in place for the base save and decrypted
+            // afterwards, as in Speichere.
             elemente.Each(_VerschlueselleFelderIn);
-            base.SpeichereListe(serverParameter, elemente);
+            try
+            {
+                base.SpeichereListe(serverParameter, elemente);
+            }
+            finally
+            {
+                elemente.Each(e => _EntschluesseleVerschluesselteFelder(e));
+            }
         }
 
         public string HoleNeuesKennzeichen(ServerParameter serverParameter)
