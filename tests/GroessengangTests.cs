@@ -63,6 +63,20 @@ namespace Backend.Tests
             Assert.Throws<InvalidDataException>(() => new PosRefErmittlerFabrik().Erzeuge<IPosRefErmittler>(GgErmittlerTyp.NichtEingetragen).TragePosRefFuerGroessenEin(_Artikel("3XL"), frggs));
         }
 
+        [Theory]
+        [InlineData(ElementStatus.Unveraendert, ElementStatus.Geaendert)]
+        [InlineData(ElementStatus.Neu, ElementStatus.Neu)]
+        public void ErmittlerTraegtDenGroessengangEinUndMarkiertNurEinenBestehendenArtikelAlsGeaendert(ElementStatus vorher, ElementStatus nachher)
+        {
+            var artikel = _Artikel("S", "M");
+            artikel.Herstellerartikel = new Wart { wart_gg = "ALT", wart_gg_fedas = "T6.01", wart_wgru_fedas = "200000", Status = vorher };
+
+            new GroessengangErmittler().ErmittleFuer(new ServerParameter { UserId = "test" }, artikel, new[] { "S", "M" });
+
+            Assert.Equal("T6.01", artikel.Herstellerartikel.wart_gg);
+            Assert.Equal(nachher, artikel.Herstellerartikel.Status);
+        }
+
         private static WsKatalogArtikelstamm _Artikel(params string[] groessen)
         {
             return new WsKatalogArtikelstamm { Herstellerartikel = new Wart(), Groessen = groessen.Select(g => new Wagr { wagr_groesse_fedas = g }).ToList() };

@@ -47,9 +47,9 @@ namespace ElvoNex.Implementationen.WebService
             _WsKatalog.Herstellerartikel.wart_gg_fedas = _Groessengang;
             _WsKatalog.Herstellerartikel.wart_gg = _Groessengang;
 
-            // An unchanged article keeps its status and edit date even after its size range fields
-            // are overwritten; a new article stays new, so that it is inserted.
-            if (_WsKatalog.Herstellerartikel.Status == ElementStatus.Unveraendert || _WsKatalog.Herstellerartikel.Status == ElementStatus.Neu)
+            // A new article stays new, so that it is inserted; any other article is marked edited,
+            // so that the new size range is saved.
+            if (_WsKatalog.Herstellerartikel.Status == ElementStatus.Neu)
             {
                 return;
             }
