@@ -11,6 +11,7 @@ using Xunit;
 
 namespace Backend.Tests
 {
+    [Collection("Datenbank")]
     public class EdifactTests
     {
         internal static string Beispiel(string name)
@@ -61,9 +62,10 @@ namespace Backend.Tests
             Assert.Equal(schluessel, EdifactWandlerSchluessel.Ermittle(segmente, datei));
         }
 
-        private class PricatSpeicher : IPricatService, IFabrik
+        private class PricatSpeicher : IPricatService, IPricatSortService, IFabrik
         {
             public readonly List<Pricat> Kataloge = new List<Pricat>();
+            public readonly List<bool> Meldungen = new List<bool>();
 
             public FehlerObjekt Speichere(ServerParameter parameter, Pricat pricat)
             {
@@ -71,13 +73,44 @@ namespace Backend.Tests
                 return new FehlerObjekt();
             }
 
+            public FehlerObjekt Speichere(ServerParameter parameter, PricatSort pricatSort) => new FehlerObjekt();
+
+            public PricatSort LadeFuer(ServerParameter parameter, Prik katalog) => null;
+
             public T Erzeuge<T>() where T : class => null;
 
             public T Erzeuge<T>(object schluessel) where T : class
             {
-                return new ElvoNex.Implementationen.WebService.PricatImport.DCC.PricatWandler(
-                    new ElvoNex.Implementationen.WebService.PricatImport.DCC.PricatSegmentWandlerFabrik(), this, new PricatDatenErmittler()) as T;
+                IEdifactWandler wandler = (string)schluessel == "DccPricatSort"
+                    ? (IEdifactWandler)new ElvoNex.Implementationen.WebService.PricatSortImport.DCC.PricatSortWandler(
+                        new ElvoNex.Implementationen.WebService.PricatSortImport.DCC.PricatSortSegmentWandlerFabrik(), this)
+                    : new ElvoNex.Implementationen.WebService.PricatImport.DCC.PricatWandler(
+                        new ElvoNex.Implementationen.WebService.PricatImport.DCC.PricatSegmentWandlerFabrik(), this, new PricatDatenErmittler());
+                wandler.NachrichtVerarbeitet += (sender, args) => Meldungen.Add(args.Erfolgreich);
+                return wandler as T;
             }
+        }
+
+        [Theory]
+        [InlineData("DCC_PRICAT_20240115.edi")]
+        [InlineData("DCC_PRICATSORT_20240115.edi")]
+        public void NichtZugelassenesVerkaufslandWirdAlsFehlerDerNachrichtGemeldet(string datei)
+        {
+            var speicher = new PricatSpeicher();
+            string laender = Anwendungsdaten.Laenderkennzeichen;
+            Anwendungsdaten.Laenderkennzeichen = "AT,CH";
+            try
+            {
+                var fehler = Assert.Throws<InvalidDataException>(() =>
+                    new EdifactDateiImportierer(new DateiBasisOperationen(), new VerzeichnisBasisOperationen(), speicher).Importiere(new ServerParameter(), Beispiel(datei)));
+                Assert.Contains("Verkaufsland DE wird nicht unterstütz", fehler.Message);
+            }
+            finally
+            {
+                Anwendungsdaten.Laenderkennzeichen = laender;
+            }
+
+            Assert.Equal(new[] { false }, speicher.Meldungen);
         }
 
         [Fact]

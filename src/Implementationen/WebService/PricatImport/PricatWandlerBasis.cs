@@ -278,10 +278,10 @@ namespace ElvoNex.Implementationen.WebService.PricatImport
 				return;
 			
 			// This is a substring test on the configured code string, done after upper-casing the
-			// catalogue's value. The failure is reported as its own notification and does not stop
-			// storing.
+			// catalogue's value. The failure is recorded with the message's errors, so the report at
+			// the end of the message is not successful; it does not stop storing.
 			if(!Anwendungsdaten.Laenderkennzeichen.Contains(_Pricat.Kopf.prik_verkaufsland.ToUpper()))
-				_MeldeNachrichtVerarbeitet(this, new EdifactNachrichtVerarbeitetArgs { Erfolgreich = false, Fehler = new FehlerObjekt(string.Format("Fehler in Katatog {0} : Verkaufsland {1} wird nicht unterstütz.", _Pricat.Kopf.prik_dateiname, _Pricat.Kopf.prik_verkaufsland)) });
+				_HaengeFehlerAn(new FehlerObjekt(string.Format("Fehler in Katatog {0} : Verkaufsland {1} wird nicht unterstütz.", _Pricat.Kopf.prik_dateiname, _Pricat.Kopf.prik_verkaufsland)));
 		}
 
 		private void _VervollstaendigePricat()

@@ -119,13 +119,9 @@ namespace ElvoNex.Implementationen.WebService.PricatSortImport
             // but an entry stored in lower case never matches.
             if (!Anwendungsdaten.Laenderkennzeichen.Contains(_PricatSort.Kopf.prsk_verkaufsland.ToUpper()))
             {
-                // A failure report goes out here, but conversion is not stopped, so the message
-                // can later still be saved and reported a second time.
-                _MeldeNachrichtVerarbeitet(this, new EdifactNachrichtVerarbeitetArgs
-                {
-                    Erfolgreich = false,
-                    Fehler = new FehlerObjekt(string.Format("Fehler in Katatog {0} : Verkaufsland {1} wird nicht unterstütz.", _PricatSort.Kopf.prsk_dateiname, _PricatSort.Kopf.prsk_verkaufsland))
-                });
+                // The failure is recorded with the message's errors, so the report at the end of
+                // the message is not successful.
+                _HaengeFehlerAn(new FehlerObjekt(string.Format("Fehler in Katatog {0} : Verkaufsland {1} wird nicht unterstütz.", _PricatSort.Kopf.prsk_dateiname, _PricatSort.Kopf.prsk_verkaufsland)));
             }
         }
 
