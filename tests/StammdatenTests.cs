@@ -90,6 +90,11 @@ namespace Backend.Tests
             Assert.Equal(1, Assert.Single(service.HoleAlleMailkontenFuerSmtpVersand(_Parameter)).wmkt_key_wmkt);
             Assert.Equal(2, Assert.Single(service.HoleAlleMailkontenFuerMailAbruf(_Parameter)).wmkt_key_wmkt);
             Assert.Equal("2", service.ErstelleNeuesElement(_Parameter).wmkt_wmkt);
+
+            // The saved object keeps its plain values, so saving it again stores them encrypted once.
+            konto.Status = ElementStatus.Geaendert;
+            Assert.False(service.Speichere(_Parameter, konto).HatFehler());
+            Assert.Equal("shop@example.test", service.HoleEmailKontodatenFuer(_Parameter, 1).wmkt_login);
         }
 
         [Fact]
@@ -121,6 +126,14 @@ namespace Backend.Tests
 
             Assert.Equal(new[] { "A1", "A2" }, wesa.HoleAlle(_Parameter).Select(w => w.wesa_artikelnr).OrderBy(a => a));
             Assert.Equal("S1", Assert.Single(wesk.HoleAlle(_Parameter)).wesk_ekset);
+
+            // The table has no key: a changed row is refused instead of overwriting every row.
+            wesk.Speichere(_Parameter, new Wesk { wesk_gln_filiale = "4300002", wesk_gln_lieferant = "4100002", wesk_ekset = "S2", Status = ElementStatus.Neu });
+            var geaendert = wesk.HoleAlle(_Parameter).First(w => w.wesk_ekset == "S1");
+            geaendert.wesk_ekset = "S9";
+            geaendert.Status = ElementStatus.Geaendert;
+            Assert.Throws<NotImplementedException>(() => wesk.Speichere(_Parameter, geaendert));
+            Assert.Equal(new[] { "S1", "S2" }, wesk.HoleAlle(_Parameter).Select(w => w.wesk_ekset).OrderBy(e => e));
         }
 
         [Fact]
